@@ -1,0 +1,30 @@
+using System.Net;
+using System.Text;
+using System.IO;
+
+namespace SybeLix.Net {
+	public class HTTPUtilities {
+		public static string GetPage(string strURL) {
+			StringBuilder sbPage = new StringBuilder();
+			byte[] buff = new byte[8192];
+
+			HttpWebRequest req	= (HttpWebRequest)WebRequest.Create(strURL);
+			req.Timeout			= 5000;
+			
+			HttpWebResponse resp= (HttpWebResponse)req.GetResponse();
+			Stream stream		= resp.GetResponseStream();
+
+			string tempString		= null;
+			int NumBytesRead		= 0;
+			do {
+				NumBytesRead = stream.Read(buff, 0, buff.Length);
+				if (NumBytesRead != 0) {
+					tempString = Encoding.Default.GetString(buff, 0, NumBytesRead);
+					sbPage.Append(tempString);
+				}
+			} while (NumBytesRead > 0);
+
+			return sbPage.ToString();
+		}
+	}
+}
