@@ -22,10 +22,11 @@ internal partial class Module
     public static extern unsafe void sqlite_close(void* __unnamed000);
     [DllImport("sqlite.dll", EntryPoint = "sqlite_open")]
     public static extern unsafe void* sqlite_open(sbyte* filename, int mode, sbyte** errmsg);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    [DllImport("libc", EntryPoint = "malloc")]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void* @new(uint p0);
-    [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
+    private static extern unsafe void* malloc(UIntPtr p0);
+    public static unsafe void* @new(uint p0) => malloc((UIntPtr)p0);
+    [DllImport("libc", EntryPoint = "free")]
     [SuppressUnmanagedCodeSecurity]
     public static extern unsafe void delete(void* p0);
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]

@@ -1904,10 +1904,10 @@ namespace SQLiteNET
 			// copy, so it does not depend on the memory behind p once this line has run.
 			string sResult = new string((sbyte*)p);
 			
-			// p goes to Module.x together with the same m_proxy_handle that was passed when p was
+			// p goes to Module.FreeMemory together with the same m_proxy_handle that was passed when p was
 			// produced. p is cast to void* for that call. sResult was copied out on the line above
 			// and is not affected by this call.
-			Module.x(m_proxy_handle, (void*)p);
+			Module.FreeMemory(m_proxy_handle, (void*)p);
 			
 			// Every path that reaches here has gone through exactly one switch case. The over-50
 			// path returned null before the switch.

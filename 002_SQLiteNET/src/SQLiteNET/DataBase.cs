@@ -1,5 +1,8 @@
 namespace SQLiteNET {
+    using System;
     using System.Data;
+    using System.Runtime.InteropServices;
+    using System.Threading;
 
     public partial class DataBase {
         string m_databaseName;
@@ -48,5 +51,64 @@ namespace SQLiteNET {
         /// Defaults are a 10 ms busy delay and 3 retries.
         /// </summary>
         public int Execute(string SQL_Query) => this.Execute(SQL_Query, DB_EVENT_MODE.NOEVENTS, DB_DATA_TABLE_MODE.DATATABLE, 10, 3);
+
+        /// <summary>
+        /// Runs the SQL through the engine with the given modes, retrying a busy or locked
+        /// database after the delay up to RetryCount times; throws SQLiteException on an error.
+        /// </summary>
+        public unsafe int Execute(string SQL_Query, DB_EVENT_MODE UseEvents, DB_DATA_TABLE_MODE BuildDataTable, int BusyDelayms, int RetryCount) {
+            this.m_currentEventMode = UseEvents;
+            this.m_currentDatabTableMode = BuildDataTable;
+            IntPtr sql = Marshal.StringToHGlobalAnsi(SQL_Query);
+            sbyte* error = null;
+            try {
+                int result;
+                for (int attempt = 0; ; attempt++) {
+                    if (BuildDataTable == DB_DATA_TABLE_MODE.DATATABLE) {
+                        this.m_DataTable_Results = new DataTable();
+                    }
+                    this.m_proxy_handle->rowCount = 0;
+                    result = Module.sqlite_exec(Module.DatabaseHandle(this.m_proxy_handle), (sbyte*)sql, Module.g_callback, this.m_proxy_handle, &error);
+                    bool busy = result == (int)SQLITE_RESULTS.SQLITE_BUSY || result == (int)SQLITE_RESULTS.SQLITE_LOCKED;
+                    if (!busy || attempt >= RetryCount) {
+                        break;
+                    }
+                    Module.sqlite_freemem(error);
+                    error = null;
+                    Thread.Sleep(BusyDelayms);
+                }
+                this.m_changes = Module.sqlite_changes(Module.DatabaseHandle(this.m_proxy_handle));
+                // ExecuteScalar interrupts the query once it has its value.
+                bool scalarDone = result == (int)SQLITE_RESULTS.SQLITE_INTERRUPT && ISScalar != 0;
+                if (result != (int)SQLITE_RESULTS.SQLITE_OK && !scalarDone) {
+                    throw new SQLiteException(error != null ? new string(error) : ((SQLITE_RESULTS)result).ToString(), result);
+                }
+                return result;
+            } finally {
+                Module.sqlite_freemem(error);
+                Marshal.FreeHGlobal(sql);
+            }
+        }
+
+        /// <summary>
+        /// The first column of the first row, or null when there is no row.
+        /// </summary>
+        public object ExecuteScalar(string SQL_Query, int BusyDelayms, int RetryCount) {
+            ISScalar = 1;
+            ScalarValue = null;
+            try {
+                this.Execute(SQL_Query, DB_EVENT_MODE.EVENTS, DB_DATA_TABLE_MODE.DATATABLE, BusyDelayms, RetryCount);
+                return ScalarValue;
+            } finally {
+                ISScalar = 0;
+            }
+        }
+
+        public unsafe void Close() {
+            Module.sqlite_close(Module.DatabaseHandle(this.m_proxy_handle));
+            Module.FreeHandle(&this.m_proxy_handle->target);
+            Module.delete(this.m_proxy_handle);
+            this.m_proxy_handle = null;
+        }
     }
 }

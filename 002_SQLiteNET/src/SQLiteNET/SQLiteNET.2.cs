@@ -36,7 +36,7 @@ using System.Runtime.CompilerServices;
    /// </summary>
    public unsafe int Last_Insert_Rowid ()
     {
-      return Module.aa(m_proxy_handle);
+      return Module.GetLastInsertRowId(m_proxy_handle);
     }
    
    public DataTable DataTable {
@@ -98,7 +98,7 @@ using System.Runtime.CompilerServices;
    
    public unsafe void Interrupt()
     {
-	  Module.ab(m_proxy_handle);
+	  Module.Interrupt(m_proxy_handle);
     }
    
    public void CallNewRow(int RowCount, DataRow CurrentRow)
@@ -121,11 +121,11 @@ using System.Runtime.CompilerServices;
       add {
          // Accessors are synchronized so concurrent subscribe and unsubscribe calls do not lose
          // handlers from the combined delegate.
-         aj = (__Delegate_OnNewRow)Delegate.Combine(aj, value);
+         m_onNewRow = (__Delegate_OnNewRow)Delegate.Combine(m_onNewRow, value);
       }
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove {
-         aj = (__Delegate_OnNewRow)Delegate.Remove(aj, value);
+         m_onNewRow = (__Delegate_OnNewRow)Delegate.Remove(m_onNewRow, value);
       }
    }
    
@@ -133,8 +133,8 @@ using System.Runtime.CompilerServices;
    protected void raise_OnNewRow (int i1, DataRow i2)
     {
       // Null when nobody has subscribed; raising is then a no-op.
-      if (aj != null)
-       aj(i1, i2);
+      if (m_onNewRow != null)
+       m_onNewRow(i1, i2);
     }
    }
 }
