@@ -34,6 +34,15 @@ namespace SYMENIA.Tests
             db.Execute("select User.UserId, Name from User where Name = 'ann'");
             Assert.Equal("2", db.DataTable.Rows[0]["User.UserId"]);
 
+            // a "*" over a join names its columns Table.Column, as SQLite 2 did; over one table, plain
+            db.ExecuteNonQuery("create table Folder (FolderId integer primary key, UserId)");
+            db.ExecuteNonQuery("insert into Folder (UserId) values (2)");
+            db.Execute("select Folder.*, Editor.Name from Folder left outer join User Editor on Editor.UserId=Folder.UserId");
+            Assert.Equal("1", db.DataTable.Rows[0]["Folder.FolderId"]);
+            Assert.Equal("ann", db.DataTable.Rows[0]["Editor.Name"]);
+            db.Execute("select Folder.* from Folder where FolderId in (select UserId from User)");
+            Assert.Equal("2", db.DataTable.Rows[0]["UserId"]);
+
             db.ExecuteNonQuery("update User set Note = 'y'");
             Assert.Equal(2, db.Changes);
 

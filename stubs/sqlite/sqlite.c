@@ -5,7 +5,9 @@
  * Handles are small numbers (slot + 1) because Module keeps them as 32-bit values.
  */
 #include <stdarg.h>
+#include <ctype.h>
 #include <stdint.h>
+#include <string.h>
 #include <sqlite3.h>
 
 #define MAX_DATABASES 1024
@@ -56,14 +58,116 @@ void sqlite_close(void *handle)
     g_databases[(intptr_t)handle - 1] = 0;
 }
 
+/* How many tables the statement's outer FROM clause names (joins and commas), as SQLite 2 counted them. */
+static int from_count(const char *sql)
+{
+    static const char *const ends[] = { "where", "group", "order", "limit", "having", "union", "except", "intersect", 0 };
+    int depth = 0, in_from = 0, count = 0;
+    for (const char *p = sql; *p; p++) {
+        if (*p == '\'' || *p == '"' || *p == '[') {
+            char close = *p == '[' ? ']' : *p;
+            while (p[1] && p[1] != close)
+                p++;
+            if (p[1])
+                p++;
+            continue;
+        }
+        if (*p == '(') depth++;
+        else if (*p == ')') depth--;
+        if (depth != 0)
+            continue;
+        if (in_from && *p == ',')
+            count++;
+        if (!isalpha((unsigned char)*p) || (p > sql && (isalnum((unsigned char)p[-1]) || p[-1] == '_' || p[-1] == '.')))
+            continue;
+        size_t n = 0;
+        while (isalnum((unsigned char)p[n]) || p[n] == '_')
+            n++;
+        if (!in_from && n == 4 && sqlite3_strnicmp(p, "from", 4) == 0) {
+            in_from = 1;
+            count = 1;
+        } else if (in_from && n == 4 && sqlite3_strnicmp(p, "join", 4) == 0) {
+            count++;
+        } else if (in_from) {
+            for (int i = 0; ends[i]; i++)
+                if (strlen(ends[i]) == n && sqlite3_strnicmp(p, ends[i], (int)n) == 0)
+                    return count;
+        }
+        p += n - 1;
+    }
+    return count;
+}
+
+/*
+ * Column names as SQLite 2 gave them: the text of the column as written, and for the columns
+ * of a "*" over more than one table, "Table.Column".
+ */
+static char **column_names(sqlite3_stmt *stmt, int columns)
+{
+    char **names = sqlite3_malloc64(sizeof(char *) * 2 * (columns ? columns : 1));
+    int joined = from_count(sqlite3_sql(stmt)) > 1;
+    for (int i = 0; names && i < columns; i++) {
+        const char *name = sqlite3_column_name(stmt, i);
+        const char *origin = sqlite3_column_origin_name(stmt, i);
+        const char *table = sqlite3_column_table_name(stmt, i);
+        if (joined && origin && table && strcmp(name, origin) == 0)
+            names[i] = sqlite3_mprintf("%s.%s", table, name);
+        else
+            names[i] = sqlite3_mprintf("%s", name);
+    }
+    return names;
+}
+
+static void free_names(char **names, int columns)
+{
+    for (int i = 0; names && i < columns; i++)
+        sqlite3_free(names[i]);
+    sqlite3_free(names);
+}
+
+/* Runs each statement of the SQL, handing every row to the callback with its values as text. */
 int sqlite_exec(void *handle, const char *sql, sqlite_callback callback, void *arg, char **errmsg)
 {
     sqlite3 *db = lookup(handle);
+    if (errmsg)
+        *errmsg = 0;
     if (!db) {
         set_error(errmsg, "library routine called out of sequence");
         return SQLITE_MISUSE;
     }
-    return sqlite3_exec(db, sql, callback, arg, errmsg);
+    int rc = SQLITE_OK;
+    const char *tail = sql;
+    while (rc == SQLITE_OK && tail && *tail) {
+        sqlite3_stmt *stmt = 0;
+        rc = sqlite3_prepare_v2(db, tail, -1, &stmt, &tail);
+        if (rc != SQLITE_OK || !stmt)
+            break;
+        int columns = sqlite3_column_count(stmt);
+        char **names = 0;
+        while ((rc = sqlite3_step(stmt)) == SQLITE_ROW) {
+            if (!callback)
+                continue;
+            if (!names && !(names = column_names(stmt, columns))) {
+                rc = SQLITE_NOMEM;
+                break;
+            }
+            for (int i = 0; i < columns; i++)
+                names[columns + i] = (char *)sqlite3_column_text(stmt, i);
+            if (callback(arg, columns, names + columns, names) != 0) {
+                rc = SQLITE_ABORT;
+                break;
+            }
+        }
+        if (rc == SQLITE_DONE)
+            rc = SQLITE_OK;
+        if (rc != SQLITE_OK)
+            set_error(errmsg, rc == SQLITE_ABORT ? "callback requested query abort" : sqlite3_errmsg(db));
+        free_names(names, columns);
+        sqlite3_finalize(stmt);
+    }
+    if (rc != SQLITE_OK && errmsg && !*errmsg)
+        set_error(errmsg, sqlite3_errmsg(db));
+    return rc;
 }
 
 int sqlite_changes(void *handle) { return lookup(handle) ? sqlite3_changes(lookup(handle)) : 0; }
