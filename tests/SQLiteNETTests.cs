@@ -40,6 +40,8 @@ namespace SYMENIA.Tests
             db.Execute("select Folder.*, Editor.Name from Folder left outer join User Editor on Editor.UserId=Folder.UserId");
             Assert.Equal("1", db.DataTable.Rows[0]["Folder.FolderId"]);
             Assert.Equal("ann", db.DataTable.Rows[0]["Editor.Name"]);
+            db.Execute("select distinct Folder.UserId as UserId from Folder inner join User on User.UserId=Folder.UserId");
+            Assert.Equal("2", db.DataTable.Rows[0]["UserId"]);
             db.Execute("select Folder.* from Folder where FolderId in (select UserId from User)");
             Assert.Equal("2", db.DataTable.Rows[0]["UserId"]);
 

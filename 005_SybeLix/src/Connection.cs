@@ -6,6 +6,7 @@ using System.Text;
 
 namespace SybeLix {
 	public delegate void WaitForPacketProgress(TimeSpan span, int Timeout);
+	public delegate void ProgressEvent(string strProgress);
 
 	public class Connection {
 		private TcpClient m_Socket;
@@ -68,6 +69,9 @@ namespace SybeLix {
 		public void Process() {
 			try {
 				m_Buffer.CopyFromStream(m_Socket.GetStream());
+				// readable with nothing to read: the other end has closed the connection
+				if(m_Socket.Client.Poll(0, SelectMode.SelectRead) && m_Socket.Available == 0)
+					throw new Exception("Socket unexpectedly closed.");
 				byte[] b;
 				while((b = m_Buffer.ReadPacket()) != null) {
 					Packet p = new Packet(b);

@@ -34,8 +34,15 @@ void *sqlite_open(const char *filename, int mode, char **errmsg)
     for (intptr_t slot = 0; slot < MAX_DATABASES; slot++) {
         if (g_databases[slot])
             continue;
+        /* Windows paths: the callers build them with backslashes. */
+        char *path = sqlite3_mprintf("%s", filename);
+        for (char *c = path; c && *c; c++)
+            if (*c == '\\')
+                *c = '/';
         sqlite3 *db = 0;
-        if (sqlite3_open(filename, &db) != SQLITE_OK) {
+        int rc = path ? sqlite3_open(path, &db) : SQLITE_NOMEM;
+        sqlite3_free(path);
+        if (rc != SQLITE_OK) {
             set_error(errmsg, db ? sqlite3_errmsg(db) : "out of memory");
             sqlite3_close(db);
             return 0;
@@ -99,22 +106,29 @@ static int from_count(const char *sql)
 }
 
 /*
- * Column names as SQLite 2 gave them: the text of the column as written, and for the columns
- * of a "*" over more than one table, "Table.Column".
+ * Column names as SQLite 2 gave them: the text of the column as written (or its AS name), and
+ * for the columns of a "*" over more than one table, "Table.Column". The second form is what
+ * SQLite 3 gives under full_column_names, so a statement over a join is prepared a second time
+ * that way; a name only that form qualifies comes from a "*".
  */
 static char **column_names(sqlite3_stmt *stmt, int columns)
 {
     char **names = sqlite3_malloc64(sizeof(char *) * 2 * (columns ? columns : 1));
-    int joined = from_count(sqlite3_sql(stmt)) > 1;
+    sqlite3_stmt *full = 0;
+    if (from_count(sqlite3_sql(stmt)) > 1) {
+        sqlite3 *db = sqlite3_db_handle(stmt);
+        sqlite3_exec(db, "PRAGMA full_column_names=ON", 0, 0, 0);
+        sqlite3_prepare_v2(db, sqlite3_sql(stmt), -1, &full, 0);
+        sqlite3_exec(db, "PRAGMA full_column_names=OFF", 0, 0, 0);
+    }
     for (int i = 0; names && i < columns; i++) {
         const char *name = sqlite3_column_name(stmt, i);
-        const char *origin = sqlite3_column_origin_name(stmt, i);
-        const char *table = sqlite3_column_table_name(stmt, i);
-        if (joined && origin && table && strcmp(name, origin) == 0)
-            names[i] = sqlite3_mprintf("%s.%s", table, name);
-        else
-            names[i] = sqlite3_mprintf("%s", name);
+        const char *qualified = full ? sqlite3_column_name(full, i) : 0;
+        if (qualified && strchr(qualified, '.') && !strchr(name, '.'))
+            name = qualified;
+        names[i] = sqlite3_mprintf("%s", name);
     }
+    sqlite3_finalize(full);
     return names;
 }
 
@@ -143,11 +157,12 @@ int sqlite_exec(void *handle, const char *sql, sqlite_callback callback, void *a
         if (rc != SQLITE_OK || !stmt)
             break;
         int columns = sqlite3_column_count(stmt);
-        char **names = 0;
+        /* named before the first step, while the second preparation can change no running statement */
+        char **names = callback && columns ? column_names(stmt, columns) : 0;
         while ((rc = sqlite3_step(stmt)) == SQLITE_ROW) {
             if (!callback)
                 continue;
-            if (!names && !(names = column_names(stmt, columns))) {
+            if (!names) {
                 rc = SQLITE_NOMEM;
                 break;
             }

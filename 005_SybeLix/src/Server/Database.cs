@@ -5,7 +5,6 @@ using System.Text;
 using SybeLix;
 using SybeLix.Metadata;
 using SybeLix.Security;
-using SybeLix.Networking;
 using SQLiteNET;
 using SQLiteNETUtilities;
 
@@ -673,11 +672,6 @@ namespace SybeLix.Server
 		{
 			string strFullPath = "";
 
-			if( bAuxialliaryData )
-			{
-				strFullPath = GetFileFullPath( iFileId );
-			}
-
 			Query q = new Query(
 				"select File.*, Editor.Login, Folder.ProjectId from File left outer join User Editor on Editor.UserId=File.EditorId "+
 					"inner join Folder on Folder.FolderId=File.FolderId where FileId={0}"
@@ -689,6 +683,11 @@ namespace SybeLix.Server
 				return null;
 
 			DataRow r = m_DB.DataTable.Rows[0];
+
+			if( bAuxialliaryData )
+			{
+				strFullPath = GetFileFullPath( iFileId );
+			}
 
 			return new FileMetadata( int.Parse( r["File.FileId"].ToString() ), int.Parse( r["File.FolderId"].ToString() ),
 				r["File.Name"].ToString(), int.Parse( r["File.EditorId"].ToString() ), r["File.Creator"].ToString(),
@@ -1256,8 +1255,6 @@ namespace SybeLix.Server
 		/// <param name="iProjectId"></param>
 		public ProjectMetadata GetProject( int iProjectId )
 		{
-			int iFolderId = GetProjectRootFolder( iProjectId ).Id;
-
 			Query q = new Query( "select * from Project where Project.ProjectId={0}" );
 			q.Params[0] = iProjectId;
 			m_DB.Execute( q );
@@ -1266,6 +1263,7 @@ namespace SybeLix.Server
 				return null;
 
 			DataRow r = m_DB.DataTable.Rows[0];
+			int iFolderId = GetProjectRootFolder( iProjectId ).Id;
 			return new ProjectMetadata(
 				int.Parse( r["ProjectId"].ToString() ),
 				r["Name"].ToString(), r["Creator"].ToString(), iFolderId
@@ -2023,13 +2021,6 @@ namespace SybeLix.Server
 			int iFileCount = 0;
 			int iFolderCount = 0;
 
-			if( bAuxialliaryData )
-			{
-				strFullPath = GetFolderFullPath( iFolderId );
-				iFileCount = GetFileCount( iFolderId );
-				iFolderCount = GetSubfolderCount( iFolderId, GetFolderProjectId( iFolderId ) ); 
-			}
-			
 			Query q = new Query( "select Folder.* from Folder where FolderId={0}" );
 			q.Params[0] = iFolderId;
 			m_DB.Execute( q );
@@ -2038,6 +2029,13 @@ namespace SybeLix.Server
 				return null;
 
 			DataRow r = m_DB.DataTable.Rows[0];
+
+			if( bAuxialliaryData )
+			{
+				strFullPath = GetFolderFullPath( iFolderId );
+				iFileCount = GetFileCount( iFolderId );
+				iFolderCount = GetSubfolderCount( iFolderId, GetFolderProjectId( iFolderId ) ); 
+			}
 			return new FolderMetadata(
 				int.Parse( r["FolderId"].ToString() ), r["Name"].ToString(),
 				int.Parse( r["ProjectId"].ToString() ), int.Parse( r["ParentId"].ToString() ),

@@ -1,0 +1,94 @@
+using System;
+using System.Collections;
+using System.Net.Sockets;
+using SybeLix.Metadata;
+
+namespace SybeLix.Server
+{
+	public delegate void ClientDisconnectedEvent(Client cClosed);
+	public delegate void ReceivedRequestEvent(Client c, Packet pRequest);
+
+	/// <summary>
+	/// The server's end of one client connection. While the client has a transaction open, its
+	/// requests are held unanswered until COMMIT hands them on in order, or ROLLBACK drops them.
+	/// </summary>
+	public class Client
+	{
+		private Connection m_Connection = new Connection();
+		private ArrayList m_alTransaction = null;
+
+		public UserMetadata User = null;
+		public DateTime LastKeepAlive = DateTime.Now;
+
+		public event ClientDisconnectedEvent OnDisconnected = null;
+		public event ReceivedRequestEvent OnReceivedRequest = null;
+
+		public Client(TcpListener Listener)
+		{
+			m_Connection.Accept(Listener);
+		}
+
+		public void Send(Packet p)
+		{
+			m_Connection.Send(p);
+		}
+
+		/// <summary>
+		/// Reads what has arrived and hands each request on; a connection that has dropped is
+		/// reported through OnDisconnected.
+		/// </summary>
+		public void Process()
+		{
+			try
+			{
+				m_Connection.Process();
+			}
+			catch(Exception)
+			{
+				if(OnDisconnected != null)
+					OnDisconnected(this);
+				return;
+			}
+
+			Packet p;
+			while((p = m_Connection.PopPacket()) != null)
+			{
+				if(InTransaction && p.Name != "BEGIN" && p.Name != "COMMIT" && p.Name != "ROLLBACK")
+					m_alTransaction.Add(p);
+				else if(OnReceivedRequest != null)
+					OnReceivedRequest(this, p);
+			}
+		}
+
+		public void Disconnect()
+		{
+			m_Connection.Disconnect();
+		}
+
+		public bool InTransaction
+		{
+			get { return m_alTransaction != null; }
+		}
+
+		public void BeginTransaction()
+		{
+			m_alTransaction = new ArrayList();
+		}
+
+		public void CommitTransaction()
+		{
+			ArrayList alRequests = m_alTransaction;
+			m_alTransaction = null;
+			foreach(Packet p in alRequests)
+			{
+				if(OnReceivedRequest != null)
+					OnReceivedRequest(this, p);
+			}
+		}
+
+		public void RollbackTransaction()
+		{
+			m_alTransaction = null;
+		}
+	}
+}

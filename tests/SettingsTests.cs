@@ -1,0 +1,72 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using SybeLix;
+using Xunit;
+
+namespace SYMENIA.Tests
+{
+    /// <summary>
+    /// Settings lives in settings.symenia beside the running program (here the test host), so the
+    /// tests that use it run one at a time.
+    /// </summary>
+    [CollectionDefinition("settings", DisableParallelization = true)]
+    public class SettingsCollection { }
+
+    [Collection("settings")]
+    public class SettingsTests
+    {
+        /// <summary>A Settings on a new settings file, as a first start makes it.</summary>
+        internal static Settings FreshSettings()
+        {
+            File.Delete(FileUtilities.SlashEnd(Application.StartupPath).Replace('\\', '/') + "settings.symenia");
+            return new Settings();
+        }
+
+        [Fact]
+        public void NewFileGetsDefaults()
+        {
+            Settings s = FreshSettings();
+            Assert.Equal("34413", s["ServerPort"]);
+            Assert.Equal("localhost", s.Server);
+            Assert.Equal("root", s.Login);
+            Assert.Equal("", s["NoSuchSetting"]);
+            Assert.Matches("^[0-9a-f-]{36}$", s["LocalServerGUID"]);
+            Assert.Contains(s.GetSchemas(), x => x.Name == "Visual C#" && x.Entries.Any(e => e.Filter == "*.csproj"));
+            Assert.Equal(new[] { "Form1.resx", "Form1.Designer.cs" }, s.RelatedFiles("Form1.cs"));
+            Assert.Empty(s.RelatedFiles("notes.txt"));
+
+            // an existing file is opened as it is
+            s.Login = "O'Brien";
+            Assert.Equal("O'Brien", new Settings().Login);
+        }
+
+        [Fact]
+        public void SchemasFamiliesAndBindings()
+        {
+            Settings s = FreshSettings();
+            Schema schema = s.AddSchema("Mine");
+            schema = s.AddSchemaEntry(schema.Id, "Text", "*.txt");
+            s.UpdateSchemaEntry(schema.Entries[0].Id, "Notes", "*.md");
+            s.RenameSchema(schema.Id, "Ours");
+            Schema read = s.GetSchema("Ours");
+            Assert.Equal("*.md", read.Entries.Single().Filter);
+            s.DeleteSchema(schema.Id);
+            Assert.Null(s.GetSchema("Ours"));
+
+            Family family = s.AddFamily("Pages", ".aspx");
+            s.AddFamilyEntry(family.Id, "Code", ".aspx.vb2");
+            Assert.Contains("page.aspx.vb2", s.RelatedFiles("page.aspx"));
+
+            s.AddProjectBinding("srv", 7, 1, "/work/a/");
+            s.AddProjectBinding("srv", 8, 1, "/work/a/b/");
+            Assert.Equal(8, s.GetProjectBinding("srv", "/work/a/b/x.cs").ProjectId);
+            Assert.Equal(7, s.GetProjectBinding("srv", "/work/a/y.cs").ProjectId);
+            Assert.Null(s.GetProjectBinding("other", "/work/a/y.cs"));
+            s.AddProjectBinding("srv", 7, 2, "/work/c/");
+            ProjectBinding pb = s.GetProjectBinding("srv", 7);
+            Assert.Equal("/work/c/", pb.LocalPath);
+            Assert.Equal(2, pb.SchemaId);
+        }
+    }
+}
