@@ -7,6 +7,8 @@ using SybeLix.Metadata;
 
 namespace SybeLix.Client
 {
+	public delegate void ArchiveTreeControlEvent();
+
 	public class ArchiveTreeControl : System.Windows.Forms.UserControl
 	{
         #region Durable data

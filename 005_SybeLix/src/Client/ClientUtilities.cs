@@ -14,6 +14,9 @@ using ICSharpCode.SharpZipLib.Zip;
 
 namespace SybeLix.Client
 {
+	public delegate void ClientUtilitiesEvent();
+	public delegate void ClientUtilitiesFileEvent(FileMetadata fm);
+
 	public class ClientUtilities
 	{
 		public event ClientUtilitiesEvent OnConnected = null;

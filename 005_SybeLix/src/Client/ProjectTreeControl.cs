@@ -8,6 +8,9 @@ using System.Runtime.InteropServices;
 
 namespace SybeLix.Client
 {
+  public delegate void TreeControlNetworkErrorEvent();
+  public delegate void TreeControlSelectionChanged();
+
   /// <summary>
   /// Summary description for ProjectTreeControl.
   /// </summary>

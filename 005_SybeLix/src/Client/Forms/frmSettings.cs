@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using VisualStudioRegistry;
+using static SybeLix.Client.VisualStudioRegistry;
 
 namespace SybeLix.Client.Forms
 {
@@ -92,7 +92,7 @@ namespace SybeLix.Client.Forms
 		private System.Windows.Forms.CheckBox cbShowCheckInProjectFile;
 		private System.Windows.Forms.Button btnClearMBDefaults;
 		private System.Windows.Forms.Label label18;
-		private SybeLix.Client.Forms.FolderSelectTextbox txtDefaultBindingDir;
+		private SybeLix.Client.FolderSelectTextbox txtDefaultBindingDir;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -152,7 +152,7 @@ namespace SybeLix.Client.Forms
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.tcSettings = new System.Windows.Forms.TabControl();
 			this.tpGeneral = new System.Windows.Forms.TabPage();
-			this.txtDefaultBindingDir = new SybeLix.Client.Forms.FolderSelectTextbox();
+			this.txtDefaultBindingDir = new SybeLix.Client.FolderSelectTextbox();
 			this.label18 = new System.Windows.Forms.Label();
 			this.btnClearMBDefaults = new System.Windows.Forms.Button();
 			this.nudTimeout = new System.Windows.Forms.NumericUpDown();
@@ -304,7 +304,7 @@ namespace SybeLix.Client.Forms
 			this.txtDefaultBindingDir.Path = "C:\\";
 			this.txtDefaultBindingDir.Size = new System.Drawing.Size(192, 20);
 			this.txtDefaultBindingDir.TabIndex = 5;
-			this.txtDefaultBindingDir.OnFolderChanged += new SybeLix.Client.Forms.FolderSelectTextbox.FolderChanged(this.txtDefaultBindingDir_OnFolderChanged);
+			this.txtDefaultBindingDir.OnFolderChanged += new SybeLix.Client.FolderSelectTextbox.FolderChanged(this.txtDefaultBindingDir_OnFolderChanged);
 			this.txtDefaultBindingDir.Load += new System.EventHandler(this.txtDefaultBindingDir_Load);
 			// 
 			// label18
