@@ -69,6 +69,10 @@ namespace SYMENIA.Tests
         }
     }
 
-    [CollectionDefinition("server")]
+    /// <summary>
+    /// The tests that use the server, and those that use Settings (settings.symenia beside the
+    /// running program, here the test host), run one at a time.
+    /// </summary>
+    [CollectionDefinition("server", DisableParallelization = true)]
     public class ServerCollection : ICollectionFixture<ServerFixture> { }
 }

@@ -6,14 +6,7 @@ using Xunit;
 
 namespace SYMENIA.Tests
 {
-    /// <summary>
-    /// Settings lives in settings.symenia beside the running program (here the test host), so the
-    /// tests that use it run one at a time.
-    /// </summary>
-    [CollectionDefinition("settings", DisableParallelization = true)]
-    public class SettingsCollection { }
-
-    [Collection("settings")]
+    [Collection("server")]
     public class SettingsTests
     {
         /// <summary>A Settings on a new settings file, as a first start makes it.</summary>

@@ -232,7 +232,8 @@ namespace SybeLix
 						foreach(FileInfo fiMatch in diTest.GetFiles(strFilter))
 						{
 							// if we're supposed to exclude a path and this file does not fall within it
-							if (strExclude == "" || fiMatch.FullName.IndexOf(strExclude) == -1)
+							// (the exclusion is written with backslashes, as a Windows path)
+							if (strExclude == "" || fiMatch.FullName.Replace('/', '\\').IndexOf(strExclude) == -1)
 								alRetVal.Add(fiMatch);
 						}
 					}

@@ -342,7 +342,7 @@ namespace SybeLix.Client
 					// This strips the root folder's full name and keeps the leading separator, so
 					// paths are stored as "\sub\file.ext". That form matches the concatenation
 					// done in PathWithin.
-					aPaths[i] = fi.FullName.Substring(dLocalPath.Length);
+					aPaths[i] = fi.FullName.Substring(dLocalPath.Length).Replace('/', '\\');
 					try
 					{
 						aBytes[i] = FileUtilities.CompressedContent(fi.FullName);
