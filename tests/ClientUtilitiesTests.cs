@@ -193,5 +193,146 @@ namespace SYMENIA.Tests
                 Assert.True(cu.GetLatestVersionFolder(root, ref failed, s, c));
             Assert.Equal("content of sub/util.h", File.ReadAllText(utilPath));
         }
+    
+        // versions are told apart by their timestamps, which count whole seconds
+        static void NextSecond() => System.Threading.Thread.Sleep(1100);
+
+        /// <summary>A project whose files are checked in, as a user leaves it after adding them.</summary>
+        private ProjectMetadata CheckedInProject(string name, string local)
+        {
+            ProjectMetadata pm = NewProject(name, local);
+            string[] failed = null;
+            using (new Dialogs().Answer<frmSimpleTextEntry>(f => f.Value = "added"))
+                Assert.True(cu.CheckInFolder(Root(pm), ref failed, s, c));
+            Assert.Empty(failed);
+            return pm;
+        }
+
+        [Fact]
+        public void ArchiveFileAndFolders()
+        {
+            string local = LocalFolder("a.cpp", "old/b.cpp");
+            ProjectMetadata pm = CheckedInProject("Tidy", local);
+            FileMetadata a = ServerFile(pm, "a.cpp");
+            FileMetadata archived = null;
+            cu.OnFileArchived += fm => archived = fm;
+            using (new Dialogs().Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.Yes))
+                Assert.True(cu.AskArchiveFile(a, s, c));
+            Assert.Same(a, archived);
+            Assert.False(FileUtilities.GetReadonly(Path.Combine(local, "a.cpp")));
+            Assert.DoesNotContain("a.cpp", ServerFiles(pm));
+
+            using (new Dialogs().Answer<frmSimpleTextEntry>(f => f.Value = "new"))
+                Assert.True(cu.NewFolder(Root(pm), c));
+            FolderMetadata old = Subfolder(pm, "old");
+            using (new Dialogs().Answer<frmSimpleTextEntry>(f => f.Value = "older"))
+                Assert.True(cu.RenameFolder(old, c));
+            Assert.Equal(new[] { "new", "older" }, new[] { Subfolder(pm, "new").Name, Subfolder(pm, "older").Name });
+
+            // a folder name already there is refused with the server's word
+            using (var d = new Dialogs().Answer<frmSimpleTextEntry>(f => f.Value = "new"))
+            {
+                Assert.True(cu.RenameFolder(Subfolder(pm, "older"), c));
+                Assert.Single(d.Messages);
+            }
+
+            bool deleted = false;
+            cu.OnFolderDeleted += () => deleted = true;
+            using (new Dialogs().Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.Yes))
+                cu.DeleteFolder(Subfolder(pm, "older"), pm, s, c);
+            Assert.True(deleted);
+            Assert.Empty(ServerFiles(pm));
+            using (var d = new Dialogs())
+            {
+                cu.DeleteFolder(Root(pm), pm, s, c);
+                Assert.Equal(new[] { "Project root folders cannot be deleted." }, d.Messages);
+            }
+        }
+
+        [Fact]
+        public void ProjectVersions()
+        {
+            string local = LocalFolder("a.cpp", "sub/b.cpp");
+            ProjectMetadata pm = CheckedInProject("Labelled", local);
+            NextSecond();
+            using (new Dialogs().Answer<frmSimpleTextEntry>(f => f.Value = "release 1"))
+                Assert.True(cu.AddProjectVersion(pm, c));
+            NextSecond();
+            DateTime afterLabel = DateTime.Now;
+            NextSecond();
+
+            FileMetadata a = ServerFile(pm, "a.cpp");
+            Assert.True(cu.CheckOut(a, false, s, c));
+            File.WriteAllText(Path.Combine(local, "a.cpp"), "later");
+            Assert.True(cu.CheckIn(a, "later", s, c));
+
+            ProjectVersionMetadata[] versions = null;
+            Assert.True(c.GetProjectVersions(pm.Id, 5, ref versions));
+            string byLabel = LocalFolder();
+            using (new Dialogs().AnswerFolder(byLabel))
+                Assert.True(cu.GetProjectVersion(versions.Single(v => v.Label == "release 1"), c));
+            Assert.Equal("content of a.cpp", File.ReadAllText(Path.Combine(byLabel, "a.cpp")));
+            Assert.Equal("content of sub/b.cpp", File.ReadAllText(Path.Combine(byLabel, "sub", "b.cpp")));
+
+            string atTime = LocalFolder();
+            using (new Dialogs().Answer<frmSelectDateTime>(f => f.Value = afterLabel).AnswerFolder(atTime))
+                Assert.True(cu.GetProjectVersionAtTime(pm, c));
+            Assert.Equal("content of a.cpp", File.ReadAllText(Path.Combine(atTime, "a.cpp")));
+        }
+
+        [Fact]
+        public void FileVersions()
+        {
+            string local = LocalFolder("v.cpp");
+            ProjectMetadata pm = CheckedInProject("History", local);
+            string path = Path.Combine(local, "v.cpp");
+            FileMetadata v = ServerFile(pm, "v.cpp");
+            NextSecond();
+            Assert.True(cu.CheckOut(v, false, s, c));
+            File.WriteAllText(path, "second\n");
+            Assert.True(cu.CheckIn(v, "second", s, c));
+            VersionMetadata[] versions = null;
+            Assert.True(c.GetVersions(v.Id, 10, ref versions));
+            VersionMetadata first = versions.Last(), second = versions.First();
+
+            // view: the version's text in a window
+            s["ViewVersion"] = "SYMENIA";
+            cu.DoubleClickedVersion(first, s, c);
+            var view = System.Windows.Forms.Application.OpenForms.OfType<frmTextField>().Single();
+            Assert.Equal("content of v.cpp", view.Value);
+            Assert.True(view.Readonly);
+            view.Close();
+
+            // get: the version written locally, the read-only flag kept
+            using (new Dialogs().Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.Yes))
+                Assert.True(cu.AskGetVersion(first, v, s, c));
+            Assert.Equal("content of v.cpp", File.ReadAllText(path));
+            Assert.True(FileUtilities.GetReadonly(path));
+
+            // compare: the compare program is given the server's and the local text
+            string output = SQLiteNETTests.TempFile("compare.txt");
+            Environment.SetEnvironmentVariable("COMPARE_OUTPUT", output);
+            s["CompareCommand"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "compare", "compare");
+            Assert.True(cu.ShowDifferencesWithLocal(v, second, s, c));
+            Assert.Contains("-second", WaitForFile(output));
+            Assert.Contains("+content of v.cpp", WaitForFile(output));
+            File.Delete(output);
+            Assert.True(cu.ShowDifferencesWithLatest(v, first, s, c));
+            Assert.Contains("Selected Version", WaitForFile(output));
+            Assert.Contains("+second", WaitForFile(output));
+
+            // roll back: a new latest version with the old content, written locally
+            NextSecond();
+            using (new Dialogs().Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.Yes).Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.Yes))
+                Assert.True(cu.AskRollbackToVersion(first, v, s, c));
+            Assert.Equal("content of v.cpp", Latest(v));
+        }
+
+        internal static string WaitForFile(string path)
+        {
+            for (int i = 0; i < 100 && !(File.Exists(path) && File.ReadAllText(path).Contains("@@")); i++)
+                System.Threading.Thread.Sleep(50);
+            return File.ReadAllText(path);
+        }
     }
 }
