@@ -6,6 +6,8 @@ using SybeLix;
 using SybeLix.Client;
 using SybeLix.Client.Forms;
 using SybeLix.Metadata;
+using Microsoft.Win32;
+using SybeLix.Security;
 using Xunit;
 
 namespace SYMENIA.Tests
@@ -333,6 +335,103 @@ namespace SYMENIA.Tests
             for (int i = 0; i < 100 && !(File.Exists(path) && File.ReadAllText(path).Contains("@@")); i++)
                 System.Threading.Thread.Sleep(50);
             return File.ReadAllText(path);
+        }
+    
+        [Fact]
+        public void LoginThroughTheDialog()
+        {
+            var fresh = new Client();
+            bool connected = false;
+            cu.OnConnected += () => connected = true;
+            using (var d = new Dialogs().Answer<frmLogin>(f => f.Password = "wrong"))
+            {
+                Assert.False(cu.ConnectAndLogin(s, fresh));
+                Assert.Equal(new[] { "Server error: Login information not recognized." }, d.Messages);
+            }
+            Assert.True(connected);
+            Assert.False(fresh.Connected);
+
+            using (new Dialogs().Answer<frmLogin>(f => { f.Login = "root"; f.Password = ""; }))
+                Assert.True(cu.ConnectAndLogin(s, fresh));
+            Assert.Equal("root", fresh.User.Login);
+            Assert.Equal("localhost", s.Server);
+            Assert.Equal("", s.Password);
+            fresh.Disconnect();
+        }
+
+        private static object Field(object o, string name)
+        {
+            return o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
+        }
+
+        /// <summary>Shows the settings dialog's tab, then clicks the button on it.</summary>
+        private static void Click(frmSettings f, string tab, string button)
+        {
+            ((System.Windows.Forms.TabControl)Field(f, "tcSettings")).SelectedTab = (System.Windows.Forms.TabPage)Field(f, tab);
+            ((System.Windows.Forms.Button)Field(f, button)).PerformClick();
+        }
+
+        [Fact]
+        public void SettingsDialog()
+        {
+            // a product whose external tools the dialog edits, in the registry that Mono keeps
+            const string product = @"Software\Microsoft\VCSExpress";
+            Registry.CurrentUser.CreateSubKey(product + @"\8.0\External Tools").Close();
+            try
+            {
+                using (new Dialogs()
+                    .Answer<frmSettings>(f =>
+                    {
+                        Click(f, "tpSchemas", "btnNewSchema");
+                        Click(f, "tpFamilies", "btnNewFamily");
+                        ((System.Windows.Forms.ListBox)Field(f, "lbVisualStudioProducts")).SelectedIndex = 1;
+                        ((System.Windows.Forms.CheckBox)Field(f, "cbShowAddFile")).Checked = true;
+                    })
+                    .Answer<frmSimpleTextEntry>(f => f.Value = "Mine")
+                    .Answer<frmFamily>(f => { f.Description = "Pages"; f.Extension = ".page"; }))
+                    new frmSettings(s).ShowDialog();
+                Assert.NotNull(s.GetSchema("Mine"));
+                Assert.Contains(s.GetFamilies(), f => f.Name == "Pages" && f.Extension == ".page");
+                var tool = new VisualStudioRegistry().VCSExpress.ExternalTools["Add file to SYMENIA"];
+                Assert.NotNull(tool);
+
+                // Cancel drops what the dialog changed in Settings
+                using (new Dialogs()
+                    .Answer<frmSettings>(f => Click(f, "tpSchemas", "btnNewSchema"), System.Windows.Forms.DialogResult.Cancel)
+                    .Answer<frmSimpleTextEntry>(f => f.Value = "Dropped"))
+                    new frmSettings(s).ShowDialog();
+                Assert.Null(s.GetSchema("Dropped"));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(product);
+            }
+        }
+
+        [Fact]
+        public void NewSettingsAreInTheirTrial()
+        {
+            var trial = new TrialSecurity(s);
+            Assert.False(trial.ValidRegistration());
+            Assert.Equal(Constants.TrialLength, trial.TrialExpiration());
+            Assert.Equal(Constants.TrialLength, new TrialSecurity(s).TrialExpiration());
+
+            s["RegistrationName"] = "Someone";
+            s["RegistrationCode"] = "0123456789abcdef";
+            Assert.False(trial.ValidRegistration());
+
+            // every NagInterval-th operation reminds the user of the trial
+            using (var d = new Dialogs())
+            {
+                for (int i = 0; i < TrialSecurity.NagInterval; i++)
+                    trial.IncrementNag();
+                Assert.Single(d.Messages);
+                Assert.Contains(Constants.TrialLength + " days of the", d.Messages[0]);
+            }
+
+            // a start that was altered ends the trial
+            s["TrialStart"] = DateTime.Today.AddDays(5).ToString("yyyyMMdd");
+            Assert.Equal(-1, trial.TrialExpiration());
         }
     }
 }

@@ -17,6 +17,7 @@ namespace SYMENIA.Tests
         private readonly Timer m_Timer = new Timer { Interval = 20 };
         public readonly List<string> Messages = new List<string>();
         public readonly List<string> Unexpected = new List<string>();
+        private readonly HashSet<Form> m_Answering = new HashSet<Form>();
 
         public Dialogs()
         {
@@ -66,7 +67,7 @@ namespace SYMENIA.Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
             {
-                if (!f.Modal || !f.Visible || f.DialogResult != DialogResult.None)
+                if (!f.Modal || !f.Visible || f.DialogResult != DialogResult.None || m_Answering.Contains(f))
                     continue;
                 Type shown = f.GetType();
                 if (shown.Name == "MessageBoxForm")
@@ -79,7 +80,15 @@ namespace SYMENIA.Tests
                     shown = Owner(f).GetType();
                 if (m_Answers.Count > 0 && m_Answers.Peek().Key == shown)
                 {
-                    m_Answers.Dequeue().Value(f);
+                    // an answer may open further dialogs, met by the answers queued after it: it
+                    // runs from the dialog's message loop, where the timer still ticks
+                    Action<Form> answer = m_Answers.Dequeue().Value;
+                    m_Answering.Add(f);
+                    f.BeginInvoke((Action)(() =>
+                    {
+                        answer(f);
+                        m_Answering.Remove(f);
+                    }));
                     continue;
                 }
                 Unexpected.Add(shown.Name + " (" + f.Text + ")");
