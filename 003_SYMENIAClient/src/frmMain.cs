@@ -8,7 +8,6 @@ using System.Collections;
 using SybeLix;
 using SybeLix.Client.Forms;
 using SybeLix.Client;
-using SybeLix.Packet;
 using SybeLix.Metadata;
 using SybeLix.Security;
 using System.Diagnostics;
@@ -1562,7 +1561,7 @@ namespace SYMENIA_Client
 		{
 			string[] errorFiles = null;
 
-			if (m_ClientUtilities.NewArbitraryProject(m_Settings, m_Client, out errorFiles))
+			if (m_ClientUtilities.NewArbitraryProject(m_Settings, m_Client, ref errorFiles))
 			{
 				// errorFiles is read only when the call returns true. An empty array means every
 				// file was added.
@@ -1578,7 +1577,7 @@ namespace SYMENIA_Client
 		{
 			string newName = null;
 
-			if (m_ClientUtilities.RenameProject(tvwFolders.SelectedProject, m_Client, out newName))
+			if (m_ClientUtilities.RenameProject(tvwFolders.SelectedProject, m_Client, ref newName))
 			{
 				tvwFolders.SelectedProject.Name = newName;
 				tvwFolders.SelectedProjectNode.Text = newName;
@@ -1712,7 +1711,7 @@ namespace SYMENIA_Client
 		{
 			string[] errorFiles = null;
 		
-			if (m_ClientUtilities.AddArbitraryFilesToFolder(tvwFolders.SelectedFolder, out errorFiles, m_Settings, m_Client))
+			if (m_ClientUtilities.AddArbitraryFilesToFolder(tvwFolders.SelectedFolder, ref errorFiles, m_Settings, m_Client))
 			{
 				if (errorFiles.Length > 0)
 				{
@@ -1740,7 +1739,7 @@ namespace SYMENIA_Client
 		{
 			string[] errorFiles = null;
 
-			if (m_ClientUtilities.CheckOutFolder(tvwFolders.SelectedFolder, out errorFiles, m_Settings, m_Client))
+			if (m_ClientUtilities.CheckOutFolder(tvwFolders.SelectedFolder, ref errorFiles, m_Settings, m_Client))
 			{
 				if (errorFiles.Length > 0)
 				{
@@ -1773,7 +1772,7 @@ namespace SYMENIA_Client
 		{
 			string[] errorFiles = null;
 
-			if (m_ClientUtilities.CheckInFolder(tvwFolders.SelectedFolder, out errorFiles, m_Settings, m_Client))
+			if (m_ClientUtilities.CheckInFolder(tvwFolders.SelectedFolder, ref errorFiles, m_Settings, m_Client))
 			{
 				if (errorFiles.Length > 0)
 				{
@@ -1789,7 +1788,7 @@ namespace SYMENIA_Client
 		{
 			string[] errorFiles = null;
 
-			if (m_ClientUtilities.GetLatestVersionFolder(tvwFolders.SelectedFolder, out errorFiles, m_Settings, m_Client))
+			if (m_ClientUtilities.GetLatestVersionFolder(tvwFolders.SelectedFolder, ref errorFiles, m_Settings, m_Client))
 			{
 				if (errorFiles.Length > 0)
 				{
@@ -1805,7 +1804,7 @@ namespace SYMENIA_Client
 		{
 			string[] errorFiles = null;
 
-			if (m_ClientUtilities.UnCheckOutFolder(tvwFolders.SelectedFolder, out errorFiles, m_Settings, m_Client))
+			if (m_ClientUtilities.UnCheckOutFolder(tvwFolders.SelectedFolder, ref errorFiles, m_Settings, m_Client))
 			{
 				if (errorFiles.Length > 0)
 				{
@@ -1943,7 +1942,7 @@ namespace SYMENIA_Client
 		
 			try
 			{
-				if (!m_Client.GetFolderFiles(tvwFolders.SelectedFolder.Id, false, out fms))
+				if (!m_Client.GetFolderFiles(tvwFolders.SelectedFolder.Id, false, ref fms))
 				{
 					return;
 				}
@@ -2111,7 +2110,7 @@ namespace SYMENIA_Client
 			{
 				VersionMetadata[] vms = null;
 		
-				if (m_Client.GetVersions(SelectedFile.Id, iLimit, out vms))
+				if (m_Client.GetVersions(SelectedFile.Id, iLimit, ref vms))
 				{
 					foreach (VersionMetadata vm in vms)
 					{
@@ -2169,7 +2168,7 @@ namespace SYMENIA_Client
 			{
 				byte[] raw = null;
 
-				if (m_Client.GetVersion(SelectedVersion.Id, out raw))
+				if (m_Client.GetVersion(SelectedVersion.Id, ref raw))
 				{
 					vvContent.LoadContent(SelectedFile.Name, ZipUtilities.Unzip(raw));
 				}
@@ -2355,7 +2354,7 @@ namespace SYMENIA_Client
 			{
 				ProjectVersionMetadata[] pvss = null;
 
-				if (m_Client.GetProjectVersions(tvwFolders.SelectedProject.Id, iLimit, out pvss))
+				if (m_Client.GetProjectVersions(tvwFolders.SelectedProject.Id, iLimit, ref pvss))
 				{
 					foreach (ProjectVersionMetadata pvs in pvss)
 					{
@@ -2477,11 +2476,11 @@ namespace SYMENIA_Client
 				{
 					// The picker value is sent in the 14-digit "yyyyMMddHHmmss" form. Its seconds
 					// are sent too, although the picker shows only hours and minutes.
-					bSuccess = m_Client.GetProjectVersionAtTime(tvwFolders.SelectedProject.Id, dtpProjectVersionTime.Value.ToString("yyyyMMddHHmmss"), out vss);
+					bSuccess = m_Client.GetProjectVersionAtTime(tvwFolders.SelectedProject.Id, dtpProjectVersionTime.Value.ToString("yyyyMMddHHmmss"), ref vss);
 				}
 				else
 				{
-					bSuccess = m_Client.GetProjectVersion(SelectedProjectVersion.Id, out vss);
+					bSuccess = m_Client.GetProjectVersion(SelectedProjectVersion.Id, ref vss);
 				}
 
 				if (bSuccess)
@@ -2570,11 +2569,11 @@ namespace SYMENIA_Client
 					
 					if (rbDatedVersion.Checked)
 					{
-						bSuccess = m_Client.GetProjectVersionAtTime(tvwFolders.SelectedProject.Id, dtpProjectVersionTime.Value.ToString("yyyyMMddHHmmss"), out vss);
+						bSuccess = m_Client.GetProjectVersionAtTime(tvwFolders.SelectedProject.Id, dtpProjectVersionTime.Value.ToString("yyyyMMddHHmmss"), ref vss);
 					}
 					else
 					{
-						bSuccess = m_Client.GetProjectVersion(SelectedProjectVersion.Id, out vss);
+						bSuccess = m_Client.GetProjectVersion(SelectedProjectVersion.Id, ref vss);
 					}
 				
 					if (bSuccess)
@@ -2603,7 +2602,7 @@ namespace SYMENIA_Client
 
 							byte[] compressedfile = null;
 
-							if (m_Client.GetVersion(vs.Id, out compressedfile))
+							if (m_Client.GetVersion(vs.Id, ref compressedfile))
 							{
 								FileUtilities.WriteCompressedContentToDisk(compressedfile, targetfile);
 							}
@@ -2856,7 +2855,7 @@ namespace SYMENIA_Client
 					frmTextField frm;
 					string[] lstLabels = null;
 
-					if (m_Client.GetLabelsSince(tvwFolders.SelectedProject.Id, dateForm.Value.ToString("yyyyMMddHHmmss"), out lstLabels))
+					if (m_Client.GetLabelsSince(tvwFolders.SelectedProject.Id, dateForm.Value.ToString("yyyyMMddHHmmss"), ref lstLabels))
 					{
 						frm = new frmTextField();
 
@@ -2910,7 +2909,7 @@ namespace SYMENIA_Client
 
 				ProjectMetadata[] lstProjects = null;
 
-				if (!m_Client.GetProjects(out lstProjects))
+				if (!m_Client.GetProjects(ref lstProjects))
 				{
 					MessageBox.Show(m_Client.ServerError, "SYMENIA Client");
 					return;
@@ -2920,7 +2919,7 @@ namespace SYMENIA_Client
 
 				foreach (ProjectMetadata pm in lstProjects)
 				{
-					if (m_Client.GetCurrentUserCheckedOutFiles(pm.RootFolderId, out aFMs))
+					if (m_Client.GetCurrentUserCheckedOutFiles(pm.RootFolderId, ref aFMs))
 					{
 						ProjectBinding pb = m_Settings.GetProjectBinding(m_Client.Server, pm.Id);
 						
@@ -2930,7 +2929,7 @@ namespace SYMENIA_Client
 
 							// A false result is treated as a lost connection and stops the
 							// remaining projects.
-							if (!m_ClientUtilities.CheckInFiles(pb, aFMs, entryForm.Value, out lstErrorFiles, m_Settings, m_Client))
+							if (!m_ClientUtilities.CheckInFiles(pb, aFMs, entryForm.Value, ref lstErrorFiles, m_Settings, m_Client))
 							{
 								HandleUngracefulDisconnect();
 								return;
