@@ -18,6 +18,7 @@ namespace SYMENIA.Tests
         public readonly List<string> Messages = new List<string>();
         public readonly List<string> Unexpected = new List<string>();
         private readonly HashSet<Form> m_Answering = new HashSet<Form>();
+        private readonly Form[] m_OpenBefore = Application.OpenForms.Cast<Form>().ToArray();
 
         public Dialogs()
         {
@@ -100,7 +101,7 @@ namespace SYMENIA.Tests
         {
             m_Timer.Stop();
             m_Timer.Dispose();
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+            foreach (Form f in Application.OpenForms.Cast<Form>().Except(m_OpenBefore).ToArray())
                 f.Close();
             Xunit.Assert.Empty(Unexpected);
             Xunit.Assert.Empty(m_Answers.Select(a => a.Key.Name));

@@ -116,10 +116,11 @@ namespace SybeLix
 		/// <param name="strPath">the path to write the file to</param>
 		public static void WriteCompressedContentToDiskRetainingReadonlyAttribute(byte[] bCompressed, string strPath)
 		{
-			// store attributes
-			bool bFileWasReadonly = GetReadonly(strPath);
+			// store attributes (a file that is not there yet is written read-only, as a checked-in file)
+			bool bFileWasReadonly = !File.Exists(strPath) || GetReadonly(strPath);
 			// unset readonly flag
-			SetReadonly(strPath, false);
+			if (File.Exists(strPath))
+				SetReadonly(strPath, false);
 			// write data
 			WriteCompressedContentToDisk(bCompressed, strPath);
 			// set readonly flag accordingly
