@@ -345,5 +345,121 @@ namespace SYMENIA.Tests
             Assert.True(c.GetLatestVersion(fm.Id, ref content));
             Assert.Equal("content of v.cpp", System.Text.Encoding.UTF8.GetString(ZipUtilities.Unzip(content)));
         }
+    
+        [Fact]
+        public void ArchiveBrowser()
+        {
+            LogIn();
+            NewProject(ClientUtilitiesTests.LocalFolder("r.cpp", "q.cpp"), out string name);
+            ProjectMetadata pm = Tree.SelectedProject;
+            FileMetadata[] files = null;
+            Assert.True(c.GetFolderFiles(pm.RootFolderId, false, ref files));
+            NextSecond();
+            Assert.True(c.ArchiveFile(files.Single(f => f.Name == "r.cpp").Id));
+
+            Call("mnuBrowseArchive_Click");
+            var browser = Application.OpenForms.OfType<frmArchiveBrowse>().Single();
+            var tree = (TreeView)Field(Field(browser, "atcArchive"), "tvw");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+            var list = (ListBox)Field(browser, "lbFiles");
+            list.SelectedIndex = 0;
+            ((Button)Field(browser, "btnRestoreFiles")).PerformClick();
+            browser.Close();
+            Assert.True(c.GetFolderFiles(pm.RootFolderId, false, ref files));
+            Assert.Contains(files, f => f.Name == "r.cpp");
+
+            NextSecond();
+            Assert.True(c.ArchiveProject(pm.Id));
+            NextSecond();
+            Call("mnuBrowseArchive_Click");
+            browser = Application.OpenForms.OfType<frmArchiveBrowse>().Single();
+            tree = (TreeView)Field(Field(browser, "atcArchive"), "tvw");
+            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+            ((Button)Field(browser, "btnRestoreProject")).PerformClick();
+            browser.Close();
+            ProjectMetadata restored = null;
+            Assert.True(c.GetProjectInfo(pm.Id, ref restored), c.ServerError);
+            Assert.True(c.GetFolderFiles(restored.RootFolderId, false, ref files));
+            Assert.Equal(new[] { "q.cpp", "r.cpp" }, files.Select(f => f.Name).OrderBy(x => x).ToArray());
+        }
+
+        [Fact]
+        public void AdministrativeTools()
+        {
+            LogIn();
+            string login = "dora" + Guid.NewGuid().ToString("N").Substring(0, 6);
+            string[] afterAdd = null;
+            bool adminAfterUpdate = false;
+            using (new Dialogs()
+                .Answer<frmAdministration>(f =>
+                {
+                    var users = (ListBox)Field(f, "lbUsers");
+                    ((TextBox)Field(f, "txtLogin")).Text = login;
+                    ((TextBox)Field(f, "txtPassword")).Text = "pw";
+                    ((Button)Field(f, "btnAdd")).PerformClick();
+                    afterAdd = users.Items.Cast<UserMetadata>().Select(u => u.Login).ToArray();
+                    users.SelectedItem = users.Items.Cast<UserMetadata>().Single(u => u.Login == login);
+                    ((CheckBox)Field(f, "cbAdministrator")).Checked = true;
+                    ((Button)Field(f, "btnUpdate")).PerformClick();
+                    users.SelectedItem = users.Items.Cast<UserMetadata>().Single(u => u.Login == login);
+                    adminAfterUpdate = ((UserMetadata)users.SelectedItem).Administrator != 0;
+                    ((Button)Field(f, "btnDelete")).PerformClick();
+                }, DialogResult.Cancel)
+                .Answer<frmMessageBox>(null, DialogResult.Yes))
+                Call("mnuAdministrativeTools_Click");
+            Assert.Contains(login, afterAdd);
+            Assert.True(adminAfterUpdate);
+            UserMetadata[] all = null;
+            Assert.True(c.GetUsers(ref all));
+            Assert.DoesNotContain(all, u => u.Login == login);
+        }
+
+        [Fact]
+        public void SettingsReconcileCheckInEverythingAndRegister()
+        {
+            LogIn();
+            using (new Dialogs().Answer<frmSettings>(f => ((NumericUpDown)Field(f, "nudTimeout")).Value = 20))
+                Call("mnuSettings_Click");
+            Assert.Equal(20000, Get<Client>("m_Client").Timeout);
+
+            // reconcile: a server file missing locally is fetched, a local file missing on the server is added
+            string local = NewProject(ClientUtilitiesTests.LocalFolder("a.cpp", "b.cpp"), out string name);
+            ProjectMetadata pm = Tree.SelectedProject;
+            using (new Dialogs().Answer<frmSimpleTextEntry>(f => f.Value = "everything"))
+                Call("mnuCheckInEverything_Click");
+            Assert.True(FileUtilities.GetReadonly(Path.Combine(local, "a.cpp")));
+            FileMetadata[] files = null;
+            Assert.True(c.GetFolderFiles(pm.RootFolderId, false, ref files));
+            Assert.All(files, f => Assert.Equal(-1, f.EditorId));
+
+            File.Delete(Path.Combine(local, "b.cpp"));
+            File.WriteAllText(Path.Combine(local, "new.cpp"), "new");
+            using (new Dialogs().Answer<frmReconcileProject>(f =>
+            {
+                var server = (TreeView)Field(f, "tvwServer");
+                server.SelectedNode = server.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "b.cpp");
+                f.GetType().GetMethod("mnuGetLatest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                var mine = (TreeView)Field(f, "tvwLocal");
+                mine.SelectedNode = mine.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "new.cpp");
+                f.GetType().GetMethod("mnuAddFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+            }, DialogResult.Cancel))
+                Call("mnuReconcileProject_Click");
+            Assert.Equal("content of b.cpp", File.ReadAllText(Path.Combine(local, "b.cpp")));
+            Assert.True(c.GetFolderFiles(pm.RootFolderId, false, ref files));
+            Assert.Contains(files, f => f.Name == "new.cpp");
+
+            // a wrong registration code is refused, and the trial goes on
+            using (var d = new Dialogs().Answer<frmRegister>(f =>
+            {
+                ((TextBox)Field(f, "txtName")).Text = "Someone";
+                ((TextBox)Field(f, "txtCode")).Text = "not a code";
+                ((Button)Field(f, "btnOk")).PerformClick();
+            }, DialogResult.Cancel))
+            {
+                Call("mnuRegister_Click");
+                Assert.Equal(new[] { "The registration code is not valid for this name." }, d.Messages);
+            }
+            Assert.True(Get<MenuItem>("mnuRegister").Visible);
+        }
     }
 }

@@ -387,7 +387,9 @@ namespace SYMENIA.Tests
             Assert.True(c.ArchiveProject(all.Single(p => p.Name == "Archived").Id));
             c.GetArchivedProjects(ref projects);
             Assert.True(c.RestoreProject(pa.ProjectId), c.ServerError);
-            Assert.Equal("Archived", Project(c, pa.ProjectId).Name);
+            ProjectMetadata back = Project(c, pa.ProjectId);
+            Assert.Equal("Archived", back.Name);
+            Assert.Equal(new[] { "x.txt", "y.txt" }, FolderFiles(c, back.RootFolderId).Select(f => f.Name).ToArray());
         }
     }
 }

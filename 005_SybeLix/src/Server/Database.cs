@@ -2102,12 +2102,13 @@ namespace SybeLix.Server
 			q.Params[0] = iProjectId;
 			m_DB.ExecuteNonQuery( q );
 
-			//unarchive all files that are currently archived to this project
-			VersionMetadata[] fvms = GetProjectVersion( iProjectId, pam.Timestamp );
+			//unarchive all files that are currently archived to this project (those archived with it:
+			//their latest versions at its archive time are the archive entries themselves)
 			string strUser = GetUser( iUserId ).Login;
-			foreach( VersionMetadata m in fvms )
+			foreach( FileArchiveMetadata fam in GetArchivedFiles() )
 			{
-				RestoreFile( m.FileId, strUser );
+				if( fam.ProjectId == iProjectId && String.CompareOrdinal( fam.Timestamp, pam.Timestamp ) >= 0 )
+					RestoreFile( fam.FileId, strUser );
 			}
 		}
 
