@@ -30,6 +30,11 @@ namespace SYMENIA.Tests
             m_Main.Show();
             Application.DoEvents();
             c = server.Connect();
+            // the tree shows this test's projects alone: those of earlier tests are archived
+            ProjectMetadata[] earlier = null;
+            Assert.True(c.GetProjects(ref earlier));
+            foreach (ProjectMetadata pm in earlier)
+                Assert.True(c.ArchiveProject(pm.Id), c.ServerError);
         }
 
         public void Dispose()
@@ -165,18 +170,22 @@ namespace SYMENIA.Tests
             ListView versions = Get<ListView>("lvwProjectVersions");
             Assert.Equal("v1", ((ProjectVersionMetadata)versions.Items[0].Tag).Label);
 
-            // preview and download the labelled version
+            // a labelled version, chosen on the project's tab, is shown and downloaded
+            Select(name);
+            Get<TabControl>("tcDetails").SelectedTab = Get<TabPage>("tpProjectDetails");
             versions.Items[0].Selected = true;
-            Call("btnPreviewProjectVersion_Click");
-            Assert.NotEmpty(Get<TreeView>("tvwProjectVersion").Nodes);
+            Application.DoEvents();
+            TreeView content = Get<TreeView>("tvwProjectVersion");
+            Assert.EndsWith("(v1)", content.Nodes[0].Text);
             string byLabel = ClientUtilitiesTests.LocalFolder();
             using (new Dialogs().AnswerFolder(byLabel))
                 Call("cmdDownloadProjectVersion_Click");
             Assert.Equal("content of p.cpp", File.ReadAllText(Path.Combine(byLabel, "p.cpp")));
 
-            // the project as it was at a time
-            Get<RadioButton>("rbDatedVersion").Checked = true;
+            // the project as it was at a time: previewed, then downloaded
             Get<DateTimePicker>("dtpProjectVersionTime").Value = DateTime.Now.AddSeconds(1);
+            Call("btnPreviewProjectVersion_Click");
+            Assert.Equal("p.cpp", content.Nodes[0].Nodes[0].Text);
             string atTime = ClientUtilitiesTests.LocalFolder();
             using (new Dialogs().AnswerFolder(atTime))
                 Call("mnuProjectGetVersion_Click");
