@@ -25,8 +25,14 @@ namespace SybeLix.Log {
 				m_alClients.Add(c);
 			}
 			
-			foreach (Connection c in m_alClients) {
-				c.Process();
+			foreach (Connection c in m_alClients.ToArray()) {
+				// a client that has gone away is dropped; the others go on being heard
+				try {
+					c.Process();
+				} catch (System.Exception) {
+					m_alClients.Remove(c);
+					continue;
+				}
 				while (c.PacketCount() > 0) {
 					Packet p = c.PopPacket();
 
