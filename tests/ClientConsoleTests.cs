@@ -72,19 +72,9 @@ namespace SYMENIA.Tests
             return projects.Single(p => p.Name == m_Project);
         }
 
-        private FileMetadata ServerFile(ProjectMetadata pm, string name)
-        {
-            FileMetadata fm = null;
-            Assert.True(c.FindFile(pm.Id, name, ref fm), c.ServerError);
-            return fm;
-        }
+        private FileMetadata ServerFile(ProjectMetadata pm, string name) => ClientUtilitiesTests.ServerFile(c, pm, name);
 
-        private string Latest(FileMetadata fm)
-        {
-            byte[] content = null;
-            Assert.True(c.GetLatestVersion(fm.Id, ref content));
-            return System.Text.Encoding.UTF8.GetString(ZipUtilities.Unzip(content));
-        }
+        private string Latest(FileMetadata fm) => ClientUtilitiesTests.Latest(c, fm);
 
         [Fact]
         public void UsageForNoArgumentsOrAWrongCount()

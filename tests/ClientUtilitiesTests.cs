@@ -119,14 +119,18 @@ namespace SYMENIA.Tests
             return folders.Single(f => f.Name == name);
         }
 
-        private FileMetadata ServerFile(ProjectMetadata pm, string fullPath)
+        private FileMetadata ServerFile(ProjectMetadata pm, string fullPath) => ServerFile(c, pm, fullPath);
+
+        internal static FileMetadata ServerFile(Client c, ProjectMetadata pm, string fullPath)
         {
             FileMetadata file = null;
             Assert.True(c.FindFile(pm.Id, fullPath, ref file), c.ServerError);
             return file;
         }
 
-        private string Latest(FileMetadata fm)
+        private string Latest(FileMetadata fm) => Latest(c, fm);
+
+        internal static string Latest(Client c, FileMetadata fm)
         {
             byte[] content = null;
             Assert.True(c.GetLatestVersion(fm.Id, ref content), c.ServerError);

@@ -348,11 +348,7 @@ namespace SYMENIA.Tests
             NextSecond();
             using (new Dialogs().Answer<frmMessageBox>(null, DialogResult.Yes).Answer<frmMessageBox>(null, DialogResult.No))
                 Call("mnuVersionRollback_Click");
-            FileMetadata fm = null;
-            Assert.True(c.FindFile(Tree.SelectedProject.Id, "v.cpp", ref fm));
-            byte[] content = null;
-            Assert.True(c.GetLatestVersion(fm.Id, ref content));
-            Assert.Equal("content of v.cpp", System.Text.Encoding.UTF8.GetString(ZipUtilities.Unzip(content)));
+            Assert.Equal("content of v.cpp", ClientUtilitiesTests.Latest(c, ClientUtilitiesTests.ServerFile(c, Tree.SelectedProject, "v.cpp")));
         }
     
         [Fact]
