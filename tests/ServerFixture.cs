@@ -4,6 +4,9 @@ using System.IO;
 using SybeLix.Client;
 using Xunit;
 
+// DataBase keeps its scalar state in static fields, so no two tests use databases at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SYMENIA.Tests
 {
     /// <summary>

@@ -6,6 +6,7 @@
  */
 #include <stdarg.h>
 #include <ctype.h>
+#include <pthread.h>
 #include <stdint.h>
 #include <string.h>
 #include <sqlite3.h>
@@ -15,6 +16,7 @@
 typedef int (*sqlite_callback)(void *, int, char **, char **);
 
 static sqlite3 *g_databases[MAX_DATABASES];
+static pthread_mutex_t g_slots = PTHREAD_MUTEX_INITIALIZER;
 
 static sqlite3 *lookup(void *handle)
 {
@@ -31,7 +33,9 @@ static void set_error(char **errmsg, const char *text)
 void *sqlite_open(const char *filename, int mode, char **errmsg)
 {
     (void)mode;
-    for (intptr_t slot = 0; slot < MAX_DATABASES; slot++) {
+    void *handle = 0;
+    pthread_mutex_lock(&g_slots);
+    for (intptr_t slot = 0; slot < MAX_DATABASES && !handle; slot++) {
         if (g_databases[slot])
             continue;
         /* Windows paths: the callers build them with backslashes. */
@@ -45,15 +49,17 @@ void *sqlite_open(const char *filename, int mode, char **errmsg)
         if (rc != SQLITE_OK) {
             set_error(errmsg, db ? sqlite3_errmsg(db) : "out of memory");
             sqlite3_close(db);
-            return 0;
+            break;
         }
         /* SQLite 2 names: plain names for "*", the written text for "Table.Column". */
         sqlite3_exec(db, "PRAGMA short_column_names=OFF; PRAGMA full_column_names=OFF;", 0, 0, 0);
         g_databases[slot] = db;
-        return (void *)(slot + 1);
+        handle = (void *)(slot + 1);
     }
-    set_error(errmsg, "too many open databases");
-    return 0;
+    pthread_mutex_unlock(&g_slots);
+    if (!handle && errmsg && !*errmsg)
+        set_error(errmsg, "too many open databases");
+    return handle;
 }
 
 void sqlite_close(void *handle)
@@ -62,7 +68,9 @@ void sqlite_close(void *handle)
     if (!db)
         return;
     sqlite3_close_v2(db);
+    pthread_mutex_lock(&g_slots);
     g_databases[(intptr_t)handle - 1] = 0;
+    pthread_mutex_unlock(&g_slots);
 }
 
 /* How many tables the statement's outer FROM clause names (joins and commas), as SQLite 2 counted them. */
