@@ -200,7 +200,7 @@ namespace SQLiteNETUtilities
     public static class Import
     {
 
-        public static void ImportTextFile (ref DataBase db, string strFilename, string strTable, params object[] strFields)
+        public static void ImportTextFile (ref DataBase db, string strFilename, string strTable, params string[] strFields)
         {
             string con;
             OdbcConnection myConnection;
