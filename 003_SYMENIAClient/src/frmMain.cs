@@ -3076,7 +3076,7 @@ namespace SYMENIA_Client
 		private void mnuLogServer_Click(object sender, System.EventArgs e)
 		{
 			// Starts the log server from the client's own folder, then calls LogClient.ConnectAll.
-			Process.Start(Application.StartupPath + "\\SYMENIA_LogServer.exe");
+			Process.Start(Path.Combine(Application.StartupPath, "SYMENIA_LogServer.exe"));
 			SybeLix.Log.LogClient.ConnectAll();
 		}
 	}
