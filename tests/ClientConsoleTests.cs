@@ -158,9 +158,7 @@ namespace SYMENIA.Tests
         {
             AddProject("c.cpp");
             File.WriteAllText(Local("c.cpp"), "local\n");
-            string output = SQLiteNETTests.TempFile("compare.txt");
-            Environment.SetEnvironmentVariable("COMPARE_OUTPUT", output);
-            s["CompareCommand"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "compare", "compare");
+            string output = ClientUtilitiesTests.CompareThroughStandIn(s);
             Assert.Contains("Success.", Run("COMPARELOCAL", m_Folder, Local("c.cpp")));
             string diff = ClientUtilitiesTests.WaitForFile(output);
             Assert.Contains("-content of c.cpp", diff);

@@ -200,8 +200,7 @@ namespace SYMENIA.Tests
             Assert.Equal("content of sub/util.h", File.ReadAllText(utilPath));
         }
     
-        // versions are told apart by their timestamps, which count whole seconds
-        static void NextSecond() => System.Threading.Thread.Sleep(1100);
+        static void NextSecond() => ServerTests.NextSecond();
 
         /// <summary>A project whose files are checked in, as a user leaves it after adding them.</summary>
         private ProjectMetadata CheckedInProject(string name, string local)
@@ -316,9 +315,7 @@ namespace SYMENIA.Tests
             Assert.True(FileUtilities.GetReadonly(path));
 
             // compare: the compare program is given the server's and the local text
-            string output = SQLiteNETTests.TempFile("compare.txt");
-            Environment.SetEnvironmentVariable("COMPARE_OUTPUT", output);
-            s["CompareCommand"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "compare", "compare");
+            string output = CompareThroughStandIn(s);
             Assert.True(cu.ShowDifferencesWithLocal(v, second, s, c));
             Assert.Contains("-second", WaitForFile(output));
             Assert.Contains("+content of v.cpp", WaitForFile(output));
@@ -332,6 +329,15 @@ namespace SYMENIA.Tests
             using (new Dialogs().Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.Yes).Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.Yes))
                 Assert.True(cu.AskRollbackToVersion(first, v, s, c));
             Assert.Equal("content of v.cpp", Latest(v));
+        }
+
+        /// <summary>Points CompareCommand at the compare stand-in; returns the file it writes to.</summary>
+        internal static string CompareThroughStandIn(Settings s)
+        {
+            string output = SQLiteNETTests.TempFile("compare.txt");
+            Environment.SetEnvironmentVariable("COMPARE_OUTPUT", output);
+            s["CompareCommand"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "compare", "compare");
+            return output;
         }
 
         internal static string WaitForFile(string path)
@@ -363,7 +369,7 @@ namespace SYMENIA.Tests
             fresh.Disconnect();
         }
 
-        private static object Field(object o, string name)
+        internal static object Field(object o, string name)
         {
             return o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(o);
         }

@@ -117,13 +117,9 @@ namespace SYMENIA.Tests
             Assert.Empty(Tree.Nodes);
         }
     
-        // versions are told apart by their timestamps, which count whole seconds
-        static void NextSecond() => System.Threading.Thread.Sleep(1100);
+        static void NextSecond() => ServerTests.NextSecond();
 
-        private static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
+        private static object Field(object o, string name) => ClientUtilitiesTests.Field(o, name);
 
         /// <summary>A new project of the local files, made through the New project menu, then selected.</summary>
         private string NewProject(string local, out string name)
@@ -324,9 +320,7 @@ namespace SYMENIA.Tests
             Application.DoEvents();
             Assert.Equal("content of v.cpp", Get<VersionViewer>("vvContent").Controls[0].Text);
 
-            string output = SQLiteNETTests.TempFile("compare.txt");
-            Environment.SetEnvironmentVariable("COMPARE_OUTPUT", output);
-            s["CompareCommand"] = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "stubs", "compare", "compare");
+            string output = ClientUtilitiesTests.CompareThroughStandIn(s);
             Call("mnuVersionDifferencesLocal_Click");
             Assert.Contains("+second", ClientUtilitiesTests.WaitForFile(output));
             File.Delete(output);

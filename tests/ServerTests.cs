@@ -59,7 +59,7 @@ namespace SYMENIA.Tests
         }
     
         // versions are told apart by their timestamps, which count whole seconds
-        static void NextSecond() => System.Threading.Thread.Sleep(1100);
+        internal static void NextSecond() => System.Threading.Thread.Sleep(1100);
 
         static byte[] Content(string text) => ZipUtilities.Zip(Encoding.UTF8.GetBytes(text));
         static string Text(byte[] content) => Encoding.UTF8.GetString(ZipUtilities.Unzip(content));
