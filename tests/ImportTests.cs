@@ -36,13 +36,20 @@ namespace SYMENIA.Tests
         }
 
         [Fact]
-        public void AMissingFileLeavesTheTable()
+        public void AFailedImportLeavesTheTable()
         {
             DataBase db = PeopleTable();
             var ex = Assert.Throws<Exception>(() => Import.ImportTextFile(ref db, SQLiteNETTests.TempFile("none.csv"), "People", "Login", "Name"));
             Assert.StartsWith("Error importing text file: ", ex.Message);
             Assert.Equal("1", db.ExecuteScalar("select count(*) from People"));
-            db.ExecuteNonQuery("insert into People values ('after', null)");
+
+            // an insert that fails rolls back too, and the next import starts its own transaction
+            string file = SQLiteNETTests.TempFile("people.csv");
+            File.WriteAllText(file, "Name\nann\n");
+            ex = Assert.Throws<Exception>(() => Import.ImportTextFile(ref db, file, "Nobody", "Login", "Name"));
+            Assert.StartsWith("Error importing text file: ", ex.Message);
+            Import.ImportTextFile(ref db, file, "People", "Login", "Name");
+            Assert.Equal("2", db.ExecuteScalar("select count(*) from People"));
             db.Close();
         }
     }

@@ -84,7 +84,7 @@ namespace SYMENIA.Tests
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            string body = new string('x', 20000) + "end";
+            string body = new string('x', 20000) + "price 5\u20ac, caf\u00e9 \u00fcber na\u00efve end";
             var served = new Thread(() =>
             {
                 using (TcpClient client = listener.AcceptTcpClient())
@@ -92,8 +92,12 @@ namespace SYMENIA.Tests
                 {
                     var reader = new StreamReader(stream, Encoding.ASCII);
                     while (reader.ReadLine() != "") { }
-                    byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/plain\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n" + body);
-                    stream.Write(answer, 0, answer.Length);
+                    byte[] answer = Encoding.UTF8.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: text/plain\r\nContent-Length: " + Encoding.UTF8.GetByteCount(body) + "\r\nConnection: close\r\n\r\n" + body);
+                    // sent in two parts, split inside the three bytes of the euro sign, so that two reads share it
+                    int split = answer.Length - Encoding.UTF8.GetByteCount("\u20ac, caf\u00e9 \u00fcber na\u00efve end") + 1;
+                    stream.Write(answer, 0, split);
+                    Thread.Sleep(300);
+                    stream.Write(answer, split, answer.Length - split);
                 }
             });
             served.Start();

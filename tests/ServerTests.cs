@@ -238,17 +238,26 @@ namespace SYMENIA.Tests
             int again = -1;
             Assert.True(c.ForcePath(id, "src\\lib\\deep", ref again));
             Assert.Equal(forced, again);
+            Assert.True(c.AddFile(id, forced, "x.txt", Content("x"), false), c.ServerError);
+            int x = FolderFiles(c, forced)[0].Id;
 
             Assert.True(c.RenameFolder(docs, "manual"), c.ServerError);
             Assert.True(c.MoveFolder(docs, src), c.ServerError);
             Assert.True(c.GetSubfolders(id, src, ref subs));
             Assert.Equal(new[] { "lib", "manual" }, subs.Select(f => f.Name).ToArray());
+            Assert.Equal("src\\lib", subs[0].FullPath);
             Assert.False(c.MoveFolder(docs, -7));
+            Assert.True(c.MoveFolder(subs[0].Id, docs), c.ServerError);
 
+            // the file archived with its nested folder comes back at the path its last move gave it
             Assert.True(c.DeleteFolder(id, src), c.ServerError);
             Assert.True(c.GetSubfolders(id, root, ref subs));
             Assert.Empty(subs);
             Assert.False(c.DeleteFolder(id, src));
+            Assert.True(c.RestoreFile(x), c.ServerError);
+            FileMetadata back = null;
+            Assert.True(c.FindFile(id, "src\\manual\\lib\\deep\\x.txt", ref back), c.ServerError);
+            Assert.Equal(x, back.Id);
         }
 
         [Fact]

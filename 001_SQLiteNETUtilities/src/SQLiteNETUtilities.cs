@@ -261,7 +261,7 @@ namespace SQLiteNETUtilities
                     db.ExecuteNonQuery(q);
                 }
             }
-            catch (OdbcException ex)
+            catch (Exception ex)
             {
                 // if anything went wrong along the way, return the original state of the database and send word along the error to the calling code
                 db.ExecuteNonQuery("rollback");

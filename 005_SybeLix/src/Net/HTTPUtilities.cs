@@ -7,6 +7,8 @@ namespace SybeLix.Net {
 		public static string GetPage(string strURL) {
 			StringBuilder sbPage = new StringBuilder();
 			byte[] buff = new byte[8192];
+			Decoder decoder = Encoding.Default.GetDecoder();
+			char[] chars = new char[Encoding.Default.GetMaxCharCount(buff.Length)];
 
 			HttpWebRequest req	= (HttpWebRequest)WebRequest.Create(strURL);
 			req.Timeout			= 5000;
@@ -19,7 +21,7 @@ namespace SybeLix.Net {
 			do {
 				NumBytesRead = stream.Read(buff, 0, buff.Length);
 				if (NumBytesRead != 0) {
-					tempString = Encoding.Default.GetString(buff, 0, NumBytesRead);
+					tempString = new string(chars, 0, decoder.GetChars(buff, 0, NumBytesRead, chars, 0));
 					sbPage.Append(tempString);
 				}
 			} while (NumBytesRead > 0);

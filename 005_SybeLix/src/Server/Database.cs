@@ -1692,7 +1692,7 @@ namespace SybeLix.Server
 					if( strFullPath == "" )
 						strFolderPath = (string)dr["Name"];
 					else
-						strFolderPath = strFullPath + '\\' + (string)dr["Name"];
+						strFolderPath = strFullPath + (string)dr["Name"];
 
 					iFileCount = GetFileCount( int.Parse( dr["FolderId"].ToString() ) );
 					iSubfolderCount = GetSubfolderCount( int.Parse( dr["FolderId"].ToString() ), iProjectId );
@@ -1834,7 +1834,7 @@ namespace SybeLix.Server
 			if( fm.ParentId == -1 ) 
 				strRootPath = "";
 			else
-				strRootPath = GetFolderFullPath( fm.ParentId );
+				strRootPath = GetFolderFullPath( fm.ParentId ).TrimEnd( '\\' );
 
 			LabelFolder( iFolderId, strLabel, strUser, Action, strRootPath );
 		}
