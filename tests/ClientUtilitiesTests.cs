@@ -149,7 +149,14 @@ namespace SYMENIA.Tests
             using (new Dialogs().AnswerFiles(Path.Combine(local, "extra.cpp")))
                 Assert.True(cu.AddArbitraryFilesToFolder(root, ref failed, s, c));
             Assert.Empty(failed);
-            Assert.Equal(new[] { "extra.cpp", "main.cpp", "sub\\util.h" }, ServerFiles(pm));
+            // a file chosen in the bound folder is added with no warning; one chosen elsewhere is warned about
+            File.WriteAllText(Path.Combine(local, "sub", "more.h"), "more");
+            using (new Dialogs().AnswerFiles(Path.Combine(local, "sub", "more.h")))
+                Assert.True(cu.AddArbitraryFilesToFolder(Subfolder(pm, "sub"), ref failed, s, c));
+            string elsewhere = LocalFolder("stray.h");
+            using (new Dialogs().AnswerFiles(Path.Combine(elsewhere, "stray.h")).Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.No))
+                Assert.True(cu.AddArbitraryFilesToFolder(Subfolder(pm, "sub"), ref failed, s, c));
+            Assert.Equal(new[] { "extra.cpp", "main.cpp", "sub\\more.h", "sub\\util.h" }, ServerFiles(pm));
 
             // the files stay checked out by the user who added them, until checked in
             using (new Dialogs().Answer<frmSimpleTextEntry>(f => f.Value = "first"))

@@ -309,8 +309,10 @@ namespace SYMENIA.Tests
                 Call("mnuCheckOut_Click");
             File.WriteAllText(path, "second\n");
             SelectFile("v.cpp");
-            using (new Dialogs().Answer<frmSimpleTextEntry>(f => f.Value = "second"))
+            Control focused = null;
+            using (new Dialogs().Answer<frmSimpleTextEntry>(f => { focused = f.ActiveControl; f.Value = "second"; }))
                 Call("mnuCheckIn_Click");
+            Assert.IsType<TextBox>(focused);
 
             SelectFile("v.cpp");
             ListView versions = Get<ListView>("lvwVersions");
@@ -343,6 +345,7 @@ namespace SYMENIA.Tests
             using (new Dialogs().Answer<frmMessageBox>(null, DialogResult.Yes).Answer<frmMessageBox>(null, DialogResult.No))
                 Call("mnuVersionRollback_Click");
             Assert.Equal("content of v.cpp", ClientUtilitiesTests.Latest(c, ClientUtilitiesTests.ServerFile(c, Tree.SelectedProject, "v.cpp")));
+            Assert.StartsWith("Rollback to", ((VersionMetadata)versions.Items[0].Tag).Label);
         }
     
         [Fact]
@@ -433,8 +436,13 @@ namespace SYMENIA.Tests
 
             File.Delete(Path.Combine(local, "b.cpp"));
             File.WriteAllText(Path.Combine(local, "new.cpp"), "new");
+            // a file under the ExcludePath setting's folder (\bin\ by default) is not listed
+            Directory.CreateDirectory(Path.Combine(local, "bin"));
+            File.WriteAllText(Path.Combine(local, "bin", "skip.cpp"), "skip");
+            int listed = 0;
             using (new Dialogs().Answer<frmReconcileProject>(f =>
             {
+                listed = ((TreeView)Field(f, "tvwLocal")).Nodes[0].GetNodeCount(true);
                 var server = (TreeView)Field(f, "tvwServer");
                 server.SelectedNode = server.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "b.cpp");
                 f.GetType().GetMethod("mnuGetLatest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
@@ -443,6 +451,7 @@ namespace SYMENIA.Tests
                 f.GetType().GetMethod("mnuAddFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
             }, DialogResult.Cancel))
                 Call("mnuReconcileProject_Click");
+            Assert.Equal(1, listed);
             Assert.Equal("content of b.cpp", File.ReadAllText(Path.Combine(local, "b.cpp")));
             Assert.True(c.GetFolderFiles(pm.RootFolderId, false, ref files));
             Assert.Contains(files, f => f.Name == "new.cpp");

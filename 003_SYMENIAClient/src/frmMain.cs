@@ -152,6 +152,7 @@ namespace SYMENIA_Client
 			m_ClientUtilities.OnUngracefullyDisconnected += new ClientUtilitiesEvent(m_ClientUtilities_OnUngracefullyDisconnected);
 			m_ClientUtilities.OnFolderDeleted += new ClientUtilitiesEvent(m_ClientUtilities_OnFolderDeleted);
 			m_ClientUtilities.OnFileArchived += new ClientUtilitiesFileEvent(m_ClientUtilities_OnFileArchived);
+			m_ClientUtilities.OnVersionAdded += new ClientUtilitiesEvent(ForceRefreshVersions);
 
 			// The folder tree is built here rather than in InitializeComponent, so it can only be
 			// added once pnlLeft exists.

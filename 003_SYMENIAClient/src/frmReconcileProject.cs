@@ -129,7 +129,7 @@ namespace SYMENIA_Client
 					// turns exclusion off.
 					if(m_Settings["ExcludePath"] != "")
 					{
-						if(fi.FullName.ToUpper().IndexOf(m_Settings["ExcludePath"].ToUpper()) != -1)
+						if(fi.FullName.Replace('/', '\\').ToUpper().IndexOf(m_Settings["ExcludePath"].ToUpper()) != -1)
 						{
 							continue;
 						}

@@ -937,7 +937,7 @@ namespace SybeLix.Client
 				// Compares case-insensitively, and with a trailing separator, against the folder
 				// the dialog opened in. Only the first selected file's folder is checked, since a
 				// multi-select dialog returns files from a single folder.
-				if (FileUtilities.SlashEnd(fi.Directory.FullName.ToUpper()) != oFD.InitialDirectory.ToUpper())
+				if (FileUtilities.SlashEnd(fi.Directory.FullName.Replace('/', '\\').ToUpper()) != FileUtilities.SlashEnd(oFD.InitialDirectory.Replace('/', '\\').ToUpper()))
 				{
 					if (frmMessageBox.Show("WARNING: You are adding files to a source-control folder that is mapped to " + oFD.InitialDirectory + ", not " + fi.Directory.FullName + ".  Would you like to continue?", "SYMENIA Client", "MBAddOOBFile", s) == DialogResult.No)
 						return true;

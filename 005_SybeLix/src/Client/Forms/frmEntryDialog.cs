@@ -68,6 +68,8 @@ namespace SybeLix.Client.Forms
 			lbl.Text = strLabel;
 			ctl.Location = new Point(126, m_iTop);
 			ctl.Width = this.ClientSize.Width - 138;
+			// the rows come before the buttons in the tab order, so that the first field has the focus
+			ctl.TabIndex = m_iTop;
 			this.Controls.Add(lbl);
 			this.Controls.Add(ctl);
 			m_iTop += Math.Max(ctl.Height, 20) + 8;
@@ -79,6 +81,8 @@ namespace SybeLix.Client.Forms
 		{
 			this.btnCancel.Location = new Point(this.ClientSize.Width - 87, m_iTop + 4);
 			this.btnOk.Location = new Point(this.ClientSize.Width - 168, m_iTop + 4);
+			this.btnOk.TabIndex = m_iTop;
+			this.btnCancel.TabIndex = m_iTop + 1;
 			this.ClientSize = new Size(this.ClientSize.Width, m_iTop + 39);
 		}
 
