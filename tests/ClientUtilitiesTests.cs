@@ -150,12 +150,13 @@ namespace SYMENIA.Tests
                 Assert.True(cu.AddArbitraryFilesToFolder(root, ref failed, s, c));
             Assert.Empty(failed);
             // a file chosen in the bound folder is added with no warning; one chosen elsewhere is warned about
+            FolderMetadata sub = Subfolder(pm, "sub");
             File.WriteAllText(Path.Combine(local, "sub", "more.h"), "more");
             using (new Dialogs().AnswerFiles(Path.Combine(local, "sub", "more.h")))
-                Assert.True(cu.AddArbitraryFilesToFolder(Subfolder(pm, "sub"), ref failed, s, c));
+                Assert.True(cu.AddArbitraryFilesToFolder(sub, ref failed, s, c));
             string elsewhere = LocalFolder("stray.h");
             using (new Dialogs().AnswerFiles(Path.Combine(elsewhere, "stray.h")).Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.No))
-                Assert.True(cu.AddArbitraryFilesToFolder(Subfolder(pm, "sub"), ref failed, s, c));
+                Assert.True(cu.AddArbitraryFilesToFolder(sub, ref failed, s, c));
             Assert.Equal(new[] { "extra.cpp", "main.cpp", "sub\\more.h", "sub\\util.h" }, ServerFiles(pm));
 
             // the files stay checked out by the user who added them, until checked in
@@ -192,7 +193,6 @@ namespace SYMENIA.Tests
             Assert.True(FileUtilities.GetReadonly(mainPath));
 
             // a folder: out, undone, then its latest versions
-            FolderMetadata sub = Subfolder(pm, "sub");
             using (new Dialogs().Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.No))
                 Assert.True(cu.CheckOutFolder(sub, ref failed, s, c));
             Assert.False(FileUtilities.GetReadonly(utilPath));
