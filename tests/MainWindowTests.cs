@@ -440,18 +440,24 @@ namespace SYMENIA.Tests
             Directory.CreateDirectory(Path.Combine(local, "bin"));
             File.WriteAllText(Path.Combine(local, "bin", "skip.cpp"), "skip");
             int listed = 0;
+            bool serverMenuAfterGet = true, clientMenuAfterAdd = true;
             using (new Dialogs().Answer<frmReconcileProject>(f =>
             {
                 listed = ((TreeView)Field(f, "tvwLocal")).Nodes[0].GetNodeCount(true);
                 var server = (TreeView)Field(f, "tvwServer");
                 server.SelectedNode = server.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "b.cpp");
                 f.GetType().GetMethod("mnuGetLatest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                // the list's menu follows its selection once the acted-on entry is gone
+                serverMenuAfterGet = ((MenuItem)Field(f, "mnuServer")).Enabled;
                 var mine = (TreeView)Field(f, "tvwLocal");
                 mine.SelectedNode = mine.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "new.cpp");
                 f.GetType().GetMethod("mnuAddFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
+                clientMenuAfterAdd = ((MenuItem)Field(f, "mnuClient")).Enabled;
             }, DialogResult.Cancel))
                 Call("mnuReconcileProject_Click");
             Assert.Equal(1, listed);
+            Assert.False(serverMenuAfterGet);
+            Assert.False(clientMenuAfterAdd);
             Assert.Equal("content of b.cpp", File.ReadAllText(Path.Combine(local, "b.cpp")));
             Assert.True(c.GetFolderFiles(pm.RootFolderId, false, ref files));
             Assert.Contains(files, f => f.Name == "new.cpp");

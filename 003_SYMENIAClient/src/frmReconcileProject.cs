@@ -654,6 +654,7 @@ namespace SYMENIA_Client
 
 			// Remove tree entry
 			tvwServer.SelectedNode.Remove(); 
+			EnableMenus();
 		}
 
 		/// <summary>
@@ -681,6 +682,7 @@ namespace SYMENIA_Client
 					true))
 				{
 					tvwLocal.SelectedNode.Remove();
+					EnableMenus();
 				}
 				else
 				{
@@ -706,6 +708,7 @@ namespace SYMENIA_Client
 				m_Client))
 			{
 				tvwServer.SelectedNode.Remove();
+				EnableMenus();
 			}
 			else
 			{
@@ -727,6 +730,7 @@ namespace SYMENIA_Client
 				// The file is removed from disk, not sent to the recycle bin.
 				File.Delete(fi.FullName);
 				tvwLocal.SelectedNode.Remove();
+				EnableMenus();
 			}
 		}
 
