@@ -45,7 +45,8 @@ namespace SYMENIA.Tests
         public void AddFieldKeepsRows()
         {
             var db = new DataBase(SQLiteNETTests.TempFile("f.db"));
-            Scripting.CreateTablesFromDefinition(ref db, "Project\n*ProjectId integer primary key\nName text\n");
+            // a column type with its own parentheses
+            Scripting.CreateTablesFromDefinition(ref db, "Project\n*ProjectId integer primary key\nName varchar(20)\n");
             db.ExecuteNonQuery("insert into Project (Name) values ('alpha')");
             db.ExecuteNonQuery(Scripting.AddFieldSQL(db, "Project", "Owner text"));
             db.Execute("select * from Project");

@@ -130,8 +130,9 @@ namespace SQLiteNETUtilities
         {
             string strTableLiteral = (strTable ?? "").Replace("'", "''");
             string origSQL = (string)db.ExecuteScalar("select sql from sqlite_master where type='table' and name='" + strTableLiteral + "'");
-            string strTableFields = origSQL.Split("()".ToCharArray())[1];
-            string strAlterTo = origSQL.Replace(")", ", " + strField + ");");
+            // the field list lies between the first and the last parenthesis: a type may have its own, as varchar(20)
+            string strTableFields = origSQL.Substring(origSQL.IndexOf('(') + 1, origSQL.LastIndexOf(')') - origSQL.IndexOf('(') - 1);
+            string strAlterTo = origSQL.Substring(0, origSQL.LastIndexOf(')')) + ", " + strField + ");";
             string strGetIndexTo = "";
             int iindex;
 
@@ -170,7 +171,7 @@ namespace SQLiteNETUtilities
         {
             var callingAssembly = Assembly.GetCallingAssembly();
 
-            var readfile = new StreamReader(callingAssembly.GetManifestResourceStream(
+            using var readfile = new StreamReader(callingAssembly.GetManifestResourceStream(
                 callingAssembly.GetName().Name + "." + strFilename));
 
             CreateTablesFromDefinition(ref db, readfile.ReadToEnd());
@@ -184,7 +185,7 @@ namespace SQLiteNETUtilities
             {
                 throw new Exception("Definition file " + strFilename + " does not exist.");
             }
-            var readfile = new StreamReader(strFilename);
+            using var readfile = new StreamReader(strFilename);
 
             CreateTablesFromDefinition(ref db, readfile.ReadToEnd());
 
