@@ -68,16 +68,20 @@ internal partial class Module
 
     /// <summary>
     /// SQLite's printf of the format with up to fifty values; the text is freed through FreeMemory.
+    /// The values are vmPrintf's HGlobal copies, made for this call alone: they are freed here.
     /// </summary>
     public static unsafe sbyte* ah(SQLiteNETProxy* t, sbyte* format, params sbyte*[] values)
     {
         sbyte*[] v = new sbyte*[50];
         Array.Copy(values, v, values.Length);
-        return sqlite_mprintf(format, v[0], v[1], v[2], v[3], v[4], v[5], v[6], v[7], v[8], v[9],
+        sbyte* text = sqlite_mprintf(format, v[0], v[1], v[2], v[3], v[4], v[5], v[6], v[7], v[8], v[9],
             v[10], v[11], v[12], v[13], v[14], v[15], v[16], v[17], v[18], v[19],
             v[20], v[21], v[22], v[23], v[24], v[25], v[26], v[27], v[28], v[29],
             v[30], v[31], v[32], v[33], v[34], v[35], v[36], v[37], v[38], v[39],
             v[40], v[41], v[42], v[43], v[44], v[45], v[46], v[47], v[48], v[49]);
+        for (int i = 0; i < values.Length; i++)
+            Marshal.FreeHGlobal((IntPtr)values[i]);
+        return text;
     }
 
     /// <summary>

@@ -1909,6 +1909,9 @@ namespace SQLiteNET
 			// and is not affected by this call.
 			Module.FreeMemory(m_proxy_handle, (void*)p);
 			
+			// The format's copy is freed here; Module.ah freed the values' copies.
+			System.Runtime.InteropServices.Marshal.FreeHGlobal(mar0);
+
 			// Every path that reaches here has gone through exactly one switch case. The over-50
 			// path returned null before the switch.
 			return sResult;
