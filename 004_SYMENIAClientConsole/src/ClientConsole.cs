@@ -79,9 +79,8 @@ namespace SYMENIA_ClientConsole
 				c.Timeout = Int32.Parse(settings["Timeout"])*1000;
 				c.Connect(server, Int32.Parse(settings["ServerPort"]));
 				Console.WriteLine("Logging in as " + login);
-				// A failed login gets exactly one retry through the dialog. The server chosen in
-				// that dialog is stored, but the retry still uses the connection already made to
-				// the first server.
+				// A failed login gets exactly one retry through the dialog, connected anew to the
+				// server chosen in it.
 				if(!c.Login(login, password)) 
 				{
 					frmLogin frmDialog = new frmLogin(settings);
@@ -92,6 +91,8 @@ namespace SYMENIA_ClientConsole
 						server = frmDialog.Server;
 						login = frmDialog.Login;
 						password = frmDialog.Password;
+						c.Disconnect();
+						c.Connect(server, Int32.Parse(settings["ServerPort"]));
 						if(!c.Login(login, password)) 
 						{
 							Console.WriteLine("Invalid login information.");
