@@ -154,6 +154,15 @@ namespace SYMENIA.Tests
                 Call("mnuRenameProject_Click");
             name += " renamed";
             Assert.Equal(name, Tree.SelectedProject.Name);
+            // a label edit left with Escape renames nothing, and the client stays connected
+            using (var d = new Dialogs())
+            {
+                typeof(frmMain).GetMethod("tvwFolders_AfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(m_Main, new object[] { Tree, new NodeLabelEditEventArgs(Tree.SelectedNode, null) });
+                Assert.Empty(d.Messages);
+            }
+            Assert.Equal(name, Tree.SelectedProject.Name);
+            Assert.StartsWith("Connected to ", Get<StatusBarPanel>("pnlConnectionStatus").Text);
 
             string moved = ClientUtilitiesTests.LocalFolder("p.cpp");
             using (new Dialogs().Answer<frmProjectBinding>(f => f.LocalPath = moved))
@@ -284,6 +293,11 @@ namespace SYMENIA.Tests
             // dragged onto another folder of the tree
             SelectFile("c.cpp");
             var dragged = (System.Collections.ArrayList)typeof(frmMain).GetMethod("GetSelectedFiles", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(m_Main, null);
+            // over empty space with no node selected there is nothing to drop on
+            Tree.SelectedNode = null;
+            var over = new DragEventArgs(new DataObject(dragged), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move);
+            typeof(ProjectTreeControl).GetMethod("ProjectTreeControl_DragOver", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Tree, new object[] { Tree, over });
+            Assert.Equal(DragDropEffects.None, over.Effect);
             Select(name, "sub");
             typeof(ProjectTreeControl).GetMethod("ProjectTreeControl_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Tree, new object[] { Tree, new DragEventArgs(new DataObject(dragged), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move) });
@@ -441,11 +455,17 @@ namespace SYMENIA.Tests
             File.WriteAllText(Path.Combine(local, "bin", "skip.cpp"), "skip");
             int listed = 0;
             bool serverMenuAfterGet = true, clientMenuAfterAdd = true;
-            using (new Dialogs().Answer<frmReconcileProject>(f =>
+            using (var d = new Dialogs().Answer<frmReconcileProject>(f =>
             {
                 listed = ((TreeView)Field(f, "tvwLocal")).Nodes[0].GetNodeCount(true);
                 var server = (TreeView)Field(f, "tvwServer");
                 server.SelectedNode = server.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "b.cpp");
+                // a server file dropped on a local folder stays where it is
+                var local = (TreeView)Field(f, "tvwLocal");
+                var at = local.PointToScreen(new System.Drawing.Point(local.Nodes[0].Bounds.X + 2, local.Nodes[0].Bounds.Y + 2));
+                var file = ((SYMENIAFileTree.SYMENIAFileTreeNode)server.SelectedNode.Tag).Data;
+                f.GetType().GetMethod("tvwLocal_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(f, new object[] { local, new DragEventArgs(new DataObject(file), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move) });
                 f.GetType().GetMethod("mnuGetLatest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
                 // the list's menu follows its selection once the acted-on entry is gone
                 serverMenuAfterGet = ((MenuItem)Field(f, "mnuServer")).Enabled;
@@ -454,13 +474,24 @@ namespace SYMENIA.Tests
                 f.GetType().GetMethod("mnuAddFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
                 clientMenuAfterAdd = ((MenuItem)Field(f, "mnuClient")).Enabled;
             }, DialogResult.Cancel))
+            {
                 Call("mnuReconcileProject_Click");
+                Assert.Empty(d.Messages);
+            }
             Assert.Equal(1, listed);
             Assert.False(serverMenuAfterGet);
             Assert.False(clientMenuAfterAdd);
             Assert.Equal("content of b.cpp", File.ReadAllText(Path.Combine(local, "b.cpp")));
             Assert.True(c.GetFolderFiles(pm.RootFolderId, false, ref files));
             Assert.Contains(files, f => f.Name == "new.cpp");
+
+            // with its schema deleted from the settings the project cannot be reconciled: the client says why
+            s.DeleteSchema(s.GetProjectBinding(c.Server, pm.Id).SchemaId);
+            using (var d = new Dialogs())
+            {
+                Call("mnuReconcileProject_Click");
+                Assert.Single(d.Messages);
+            }
 
             // a wrong registration code is refused, and the trial goes on
             using (var d = new Dialogs().Answer<frmRegister>(f =>

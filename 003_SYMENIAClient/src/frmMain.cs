@@ -2697,7 +2697,7 @@ namespace SYMENIA_Client
 			}
 			else
 			{				
-				pnlProgressStatus.Text = "Waiting for server response (" + (iTimeout/1000) + " sec. timeout): " + Math.Floor(tsElapsed.TotalSeconds) + "." + tsElapsed.Milliseconds + " sec.";
+				pnlProgressStatus.Text = "Waiting for server response (" + (iTimeout/1000) + " sec. timeout): " + Math.Floor(tsElapsed.TotalSeconds) + "." + tsElapsed.Milliseconds.ToString("000") + " sec.";
 			}
 		}
 
@@ -2887,7 +2887,9 @@ namespace SYMENIA_Client
 		private void mnuReconcileProject_Click(object sender, System.EventArgs e)
 		{
 			frmReconcileProject frm = new frmReconcileProject(tvwFolders.SelectedProject, m_Client, m_ClientUtilities, m_Settings);
-			frm.ShowDialog();
+			// a form that could not load has said why and closed itself
+			if (!frm.IsDisposed)
+				frm.ShowDialog();
 		}
 
 		/// <summary>
@@ -3040,6 +3042,10 @@ namespace SYMENIA_Client
 
 		private void tvwFolders_AfterLabelEdit(object sender, System.Windows.Forms.NodeLabelEditEventArgs e)
 		{
+			// A label edit left with Escape, or with the text unchanged, has no label: nothing to rename.
+			if (e.Label == null)
+				return;
+
 			try
 			{
 				// A node with no parent is a project, and anything else is a folder.

@@ -162,10 +162,11 @@ namespace SYMENIA_Client
 				tvwLocal.Nodes.Add(lft.HeadNode);
 				lft.HeadNode.ExpandAll();
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
-				// Close is guarded as well, so a failed reload never propagates out of the
-				// constructor or the caller.
+				// The reason is shown. Close is guarded as well, so a failed reload never
+				// propagates out of the constructor or the caller.
+				MessageBox.Show(ex.Message, "SYMENIA Client");
 				try
 				{
 					Close();
@@ -473,7 +474,8 @@ namespace SYMENIA_Client
 
 		/// <summary>
 		/// Moves the dragged server file into the server folder of the local file it was dropped
-		/// on. It is also renamed when the names differ by more than case.
+		/// on. It is also renamed when the names differ by more than case. A drop on a folder does
+		/// nothing.
 		/// </summary>
 		private void tvwLocal_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
@@ -489,6 +491,8 @@ namespace SYMENIA_Client
 				FileMetadata fm = (SybeLix.Metadata.FileMetadata)
 					e.Data.GetData(typeof(SybeLix.Metadata.FileMetadata));
 				FileInfo fi = (FileInfo)((SYMENIAFileTree.SYMENIAFileTreeNode)tn.Tag).Data;
+				if (fi == null)
+					return;
 
 				ProjectBinding pb = m_Settings.GetProjectBinding(
 					m_Client.Server,
@@ -650,7 +654,10 @@ namespace SYMENIA_Client
 				fm,
 				m_Settings,
 				m_Client))
-				Close();			
+			{
+				Close();
+				return;
+			}
 
 			// Remove tree entry
 			tvwServer.SelectedNode.Remove(); 
@@ -658,8 +665,8 @@ namespace SYMENIA_Client
 		}
 
 		/// <summary>
-		/// A read, compression or server exception closes the form; a refused add only shows the
-		/// server error.
+		/// A read, compression or server exception is shown, then closes the form; a refused add
+		/// only shows the server error.
 		/// </summary>
 		private void mnuAddFile_Click(object sender, System.EventArgs e)
 		{
@@ -692,8 +699,9 @@ namespace SYMENIA_Client
 				}
 
 			}
-			catch (Exception)
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, "SYMENIA Client");
 				Close();
 			}
 		}
