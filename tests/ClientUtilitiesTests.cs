@@ -336,6 +336,24 @@ namespace SYMENIA.Tests
             using (new Dialogs().Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.Yes).Answer<frmMessageBox>(null, System.Windows.Forms.DialogResult.Yes))
                 Assert.True(cu.AskRollbackToVersion(first, v, s, c));
             Assert.Equal("content of v.cpp", Latest(v));
+
+            // opened in its program (which Mono cannot start, and says so): the content is written
+            // as stored, a binary file's too
+            NextSecond();
+            Assert.True(cu.CheckOut(v, false, s, c));
+            byte[] binary = { 0xFF, 0x00, 0xC3, 0x28, 0x0A };
+            File.WriteAllBytes(path, binary);
+            Assert.True(cu.CheckIn(v, "binary", s, c));
+            string opened = Path.Combine(System.Windows.Forms.Application.StartupPath, "temp", "v.cpp");
+            s["ViewFile"] = "ReadonlyApp";
+            using (new Dialogs())
+                cu.DoubleClickedFile(v, s, c);
+            Assert.Equal(binary, File.ReadAllBytes(opened));
+            Assert.True(c.GetVersions(v.Id, 10, ref versions));
+            s["ViewVersion"] = "App";
+            using (new Dialogs())
+                cu.DoubleClickedVersion(versions.Single(x => x.Label == "binary"), s, c);
+            Assert.Equal(binary, File.ReadAllBytes(opened));
         }
 
         /// <summary>Points CompareCommand at the compare stand-in; returns the file it writes to.</summary>

@@ -130,6 +130,14 @@ namespace SYMENIA.Tests
             Assert.Contains("a.txt already found", c.ServerErrors[1]);
             Assert.Equal(new[] { "a.txt", "b.txt" }, FolderFiles(c, root).Select(f => f.Name).ToArray());
 
+            // a request that fails on the server (a folder gone) is answered with the failure; in a
+            // transaction it rolls back all, and COMMIT answers with that alone
+            Assert.False(c.AddFile(projectId, -7, "c.txt", Content("c"), false));
+            Assert.NotEqual("", c.ServerError);
+            Assert.Equal(new[] { false, false }, c.AddFiles(projectId, -7, new[] { "c.txt", "d.txt" },
+                new[] { Content("c"), Content("d") }, 0, 2, false));
+            Assert.StartsWith("The transaction was rolled back: ", c.ServerError);
+
             // ROLLBACK drops what was held; a second BEGIN is refused
             Connection conn = Raw(m_Server);
             Assert.Equal("ACK", Request(conn, new Packet("BEGIN")).Name);

@@ -9,10 +9,12 @@ namespace SYMENIA.Tests
     [Collection("server")]
     public class SettingsTests
     {
+        static string SettingsFile => FileUtilities.SlashEnd(Application.StartupPath).Replace('\\', '/') + "settings.symenia";
+
         /// <summary>A Settings on a new settings file, as a first start makes it.</summary>
         internal static Settings FreshSettings()
         {
-            File.Delete(FileUtilities.SlashEnd(Application.StartupPath).Replace('\\', '/') + "settings.symenia");
+            File.Delete(SettingsFile);
             return new Settings();
         }
 
@@ -27,11 +29,19 @@ namespace SYMENIA.Tests
             Assert.Matches("^[0-9a-f-]{36}$", s["LocalServerGUID"]);
             Assert.Contains(s.GetSchemas(), x => x.Name == "Visual C#" && x.Entries.Any(e => e.Filter == "*.csproj"));
             Assert.Equal(new[] { "Form1.resx", "Form1.Designer.cs" }, s.RelatedFiles("Form1.cs"));
+            // the extension is what follows the last dot
+            Assert.Equal(new[] { "My.Form.resx", "My.Form.Designer.cs" }, s.RelatedFiles("My.Form.cs"));
             Assert.Empty(s.RelatedFiles("notes.txt"));
 
-            // an existing file is opened as it is
+            // an existing file is opened as it is; the password is not kept in plain text
             s.Login = "O'Brien";
+            s.Password = "pass phrase";
             Assert.Equal("O'Brien", new Settings().Login);
+            Assert.Equal("pass phrase", new Settings().Password);
+            Assert.DoesNotContain("pass phrase", System.Text.Encoding.UTF8.GetString(File.ReadAllBytes(SettingsFile)));
+            // one kept in plain text by an earlier version is still read
+            s["Password"] = "plain";
+            Assert.Equal("plain", s.Password);
         }
 
         [Fact]

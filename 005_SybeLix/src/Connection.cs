@@ -45,6 +45,7 @@ namespace SybeLix {
 		public void Accept(TcpListener Listener) {
 			m_Socket = Listener.AcceptTcpClient();
 			m_Socket.ReceiveBufferSize = 256 * 1024;
+			m_bConnected = true;
 		}
 
 		public void Send(Packet p) {

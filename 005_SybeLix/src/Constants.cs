@@ -199,7 +199,7 @@ namespace SybeLix
 		/// <summary>
 		/// MB saved folder as settings Key
 		/// </summary>
-		public const string MBFolderArchive = "MBFileArchive";
+		public const string MBFolderArchive = "MBFolderArchive";
 		/// <summary>
 		/// MB saved folder as settings Key
 		/// </summary>

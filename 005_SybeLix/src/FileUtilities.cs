@@ -51,7 +51,7 @@ namespace SybeLix
 			strPath = ExtractFilename(strPath);
 			if (strPath.IndexOf('.') == -1)
 				return "";
-			else return strPath.Substring(strPath.IndexOf('.'));
+			else return strPath.Substring(strPath.LastIndexOf('.'));
 		}
 
 		/// <summary>

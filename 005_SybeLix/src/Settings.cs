@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Windows;
 using System.Data;
+using System.Security.Cryptography;
 using System.Windows.Forms;
 using SybeLix;
 using SQLiteNET;
@@ -518,12 +519,24 @@ namespace SybeLix
 		}
 
 		/// <summary>
-		/// Stored as plain text in the Settings table, like every other setting.
+		/// Stored in the Settings table encrypted for the current user (DPAPI); a value that does not
+		/// decrypt, as one saved in plain text before, is read as it is.
 		/// </summary>
 		public string Password
 		{
-			get { return GetSimpleString("Password"); }
-			set { SetSimpleString("Password", value); }
+			get
+			{
+				string strStored = GetSimpleString("Password");
+				try
+				{
+					return System.Text.Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(strStored), null, DataProtectionScope.CurrentUser));
+				}
+				catch(Exception)
+				{
+					return strStored;
+				}
+			}
+			set { SetSimpleString("Password", Convert.ToBase64String(ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(value), null, DataProtectionScope.CurrentUser))); }
 		}
 		#endregion
 

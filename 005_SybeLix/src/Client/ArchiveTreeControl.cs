@@ -114,7 +114,8 @@ namespace SybeLix.Client
         #region External code interface
         public void RemoveProject(int iProjectId)
         {
-            foreach (TreeNode nRoot in tvw.Nodes)
+            // a copy of the roots, as removing one shifts the tree's own list
+            foreach (TreeNode nRoot in new ArrayList(tvw.Nodes))
             {
                 SYMENIAFileTree.SYMENIAFileTreeNode n = (SYMENIAFileTree.SYMENIAFileTreeNode)nRoot.Tag;
                 FileArchiveMetadata[] a = (FileArchiveMetadata[])n.Data;

@@ -526,7 +526,7 @@ namespace SybeLix.Client
 			}
 			else
 			{
-				if (frmMessageBox.Show("Are you sure you want to delete the selected folder?  All files contained in it will be archived.", "SYMENIA Client", "MBFileArchive", s) == DialogResult.Yes)
+				if (frmMessageBox.Show("Are you sure you want to delete the selected folder?  All files contained in it will be archived.", "SYMENIA Client", Constants.MBFolderArchive, s) == DialogResult.Yes)
 				{
 					try
 					{
@@ -676,9 +676,9 @@ namespace SybeLix.Client
 		}
 
 		/// <summary>
-		/// File contents are cached before any upload, so an unreadable local file throws here,
-		/// outside the try, and is not reported as a disconnect. This method does not increment the
-		/// nag counter; its callers do that.
+		/// File contents are cached before any upload, so an unreadable local file throws here
+		/// (its progress window closed first) and is not reported as a disconnect. This method does
+		/// not increment the nag counter; its callers do that.
 		/// </summary>
 		public bool CheckInFiles(ProjectBinding pb, FileMetadata[] aFiles, string strLabel, ref string[] aFailedFiles, Settings s, Client c)
 		{
@@ -693,7 +693,15 @@ namespace SybeLix.Client
 			for (i = 0; i < aFiles.Length; i++)
 			{
 				aFileIds[i] = aFiles[i].Id;
-				aBytes[i] = FileUtilities.CompressedContent(PathWithin(pb.LocalPath, aFiles[i].FullPath));
+				try
+				{
+					aBytes[i] = FileUtilities.CompressedContent(PathWithin(pb.LocalPath, aFiles[i].FullPath));
+				}
+				catch
+				{
+					frm.Close();
+					throw;
+				}
 				frm.ProgressText = "Caching file " + aFiles[i].FullPath;
 				frm.Update();
 			}
@@ -1061,7 +1069,14 @@ namespace SybeLix.Client
 				return false;
 			}
 			object[] args = new object[4] { strFile1, strFile2, "Selected Version", "Prior Version" };
-			System.Diagnostics.Process.Start(s["CompareCommand"], s["CompareFirstReadonly"] + " " + s["CompareSecondReadonly"] + " " + string.Format(s["CompareArguments"], args));
+			try
+			{
+				System.Diagnostics.Process.Start(s["CompareCommand"], s["CompareFirstReadonly"] + " " + s["CompareSecondReadonly"] + " " + string.Format(s["CompareArguments"], args));
+			}
+			catch (Exception ex2)
+			{
+				MessageBox.Show("Could not launch diff utility:" + Environment.NewLine + ex2.Message);
+			}
 			return true;
 		}
 
@@ -1095,7 +1110,14 @@ namespace SybeLix.Client
 				return false;
 			}
 			object[] args = new object[4] { strFile1, strFile2, "Selected Version", "Latest Version" };
-			System.Diagnostics.Process.Start(s["CompareCommand"], s["CompareFirstReadonly"] + " " + s["CompareSecondReadonly"] + " " + string.Format(s["CompareArguments"], args));
+			try
+			{
+				System.Diagnostics.Process.Start(s["CompareCommand"], s["CompareFirstReadonly"] + " " + s["CompareSecondReadonly"] + " " + string.Format(s["CompareArguments"], args));
+			}
+			catch (Exception ex2)
+			{
+				MessageBox.Show("Could not launch diff utility:" + Environment.NewLine + ex2.Message);
+			}
 			return true;
 		}
 
@@ -1456,9 +1478,14 @@ namespace SybeLix.Client
 				{
 					case "ReadonlyApp":
 						string strTempLoc = GetLocalTempPath(fm);
-						StreamWriter sw = new StreamWriter(strTempLoc);
-						sw.Write(LatestVersionText(fm, c));
-						sw.Close();
+						// The content is written as stored, so that a binary file opens unchanged.
+						// The view counts once more for the trial reminder, as through
+						// LatestVersionText in the other view.
+						m_Security.IncrementNag();
+						byte[] bytes = null;
+						if (!c.GetLatestVersion(fm.Id, ref bytes))
+							throw new Exception(c.ServerError);
+						FileUtilities.WriteCompressedContentToDisk(bytes, strTempLoc);
 						FileUtilities.SetReadonly(strTempLoc, true);
 						try
 						{
@@ -1508,9 +1535,11 @@ namespace SybeLix.Client
 				{
 					case "App":
 						string strTempLoc = GetLocalTempPath(vm);
-						StreamWriter sw = new StreamWriter(strTempLoc);
-						sw.Write(VersionText(vm, c));
-						sw.Close();
+						// The content is written as stored, so that a binary file opens unchanged.
+						byte[] bytes = null;
+						if (!c.GetVersion(vm.Id, ref bytes))
+							throw new Exception(c.ServerError);
+						FileUtilities.WriteCompressedContentToDisk(bytes, strTempLoc);
 						FileUtilities.SetReadonly(strTempLoc, true);
 						try
 						{

@@ -583,7 +583,8 @@ namespace SybeLix.Client
         {
           alAll.AddRange(tnCheck.Nodes);
           alNextLevel.Add(tnCheck);
-          if (tnCheck.Tag.GetType() == typeof(FileMetadata))
+          // a folder not expanded yet holds a placeholder child with no tag
+          if (tnCheck.Tag is FileMetadata)
           {
             if (((FileMetadata)(tnCheck.Tag)).Id == fm.Id)
             {
@@ -793,7 +794,7 @@ namespace SybeLix.Client
         TreeNode tnData = (TreeNode) e.Data.GetData(typeof(TreeNode));
         // A folder may move only within its own project, and never onto itself or one of its
         // descendants.
-        if (NodeProject(tnData).Id == SelectedProject.Id)
+        if (SelectedProject != null && NodeProject(tnData).Id == SelectedProject.Id)
         {
           if (Ancestor(tnData, SelectedNode) == false)
           {
@@ -813,10 +814,11 @@ namespace SybeLix.Client
       if (e.Data.GetDataPresent(typeof(System.Collections.ArrayList)))
       {
         System.Collections.ArrayList al = (System.Collections.ArrayList)e.Data.GetData(typeof(System.Collections.ArrayList));
-        // Only the first file's project is checked. An empty list leaves Effect unchanged.
+        // Only the first file's project is checked. An empty list leaves Effect unchanged; with
+        // no node selected there is no project to drop on.
         if (al.Count > 0)
         {
-          if (((FileMetadata)(al[0])).ProjectId == SelectedProject.Id) 
+          if (SelectedProject != null && ((FileMetadata)(al[0])).ProjectId == SelectedProject.Id) 
           {
             e.Effect = DragDropEffects.Move;
           }

@@ -13,8 +13,8 @@ namespace SybeLix.Net {
 			HttpWebRequest req	= (HttpWebRequest)WebRequest.Create(strURL);
 			req.Timeout			= 5000;
 			
-			HttpWebResponse resp= (HttpWebResponse)req.GetResponse();
-			Stream stream		= resp.GetResponseStream();
+			using HttpWebResponse resp= (HttpWebResponse)req.GetResponse();
+			using Stream stream		= resp.GetResponseStream();
 
 			string tempString		= null;
 			int NumBytesRead		= 0;

@@ -11,11 +11,13 @@ namespace SybeLix.Server
 	/// <summary>
 	/// The server's end of one client connection. While the client has a transaction open, its
 	/// requests are held unanswered until COMMIT hands them on in order, or ROLLBACK drops them.
+	/// While a COMMIT replays them, their answers are held too, until ReleaseAnswers.
 	/// </summary>
 	public class Client
 	{
 		private Connection m_Connection = new Connection();
 		private ArrayList m_alTransaction = null;
+		private ArrayList m_alAnswers = null;
 
 		public UserMetadata User = null;
 		public DateTime LastKeepAlive = DateTime.Now;
@@ -30,7 +32,35 @@ namespace SybeLix.Server
 
 		public void Send(Packet p)
 		{
-			m_Connection.Send(p);
+			// progress goes out at once, so that the client keeps waiting
+			if(m_alAnswers != null && p.Name != "PROGRESS")
+				m_alAnswers.Add(p);
+			else
+				m_Connection.Send(p);
+		}
+
+		public bool Connected
+		{
+			get { return m_Connection.Connected; }
+		}
+
+		public void HoldAnswers()
+		{
+			m_alAnswers = new ArrayList();
+		}
+
+		/// <summary>
+		/// Sends the answers held since HoldAnswers, or drops them.
+		/// </summary>
+		public void ReleaseAnswers(bool bSend)
+		{
+			ArrayList alAnswers = m_alAnswers;
+			m_alAnswers = null;
+			if(bSend)
+			{
+				foreach(Packet p in alAnswers)
+					m_Connection.Send(p);
+			}
 		}
 
 		/// <summary>

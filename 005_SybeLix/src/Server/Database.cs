@@ -354,6 +354,9 @@ namespace SybeLix.Server
 			q.Params[0] = iFileId;
 			m_DB.Execute( q );
 
+			if( m_DB.DataTable.Rows.Count == 0 )
+				return null;
+
 			int iContentStart = int.Parse( m_DB.DataTable.Rows[0]["ContentBegin"].ToString() );
 			int iContentLength = int.Parse( m_DB.DataTable.Rows[0]["ContentLength"].ToString() );
 
@@ -572,8 +575,8 @@ namespace SybeLix.Server
 		}
 
 		/// <summary>
-		/// Inserts the specified file contents into the database as the first version, and marks the file as being in
-		/// a checked-in state
+		/// Inserts the specified file contents into the database as the first version, and marks the file as
+		/// checked out by the user who added it, until that user checks it in
 		/// </summary>
 		/// <param name="strFullPath"></param>
 		/// <param name="byContent"></param>

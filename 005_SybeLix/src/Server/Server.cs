@@ -1242,8 +1242,6 @@ namespace SybeLix.Server
 						{
 							if(c.InTransaction)
 							{
-								SendAck(c);
-
 								// we aren't in the middle of another client transaction,
 								// so we can begin our own transaction
 								m_DB.BeginTransaction();
@@ -1252,20 +1250,32 @@ namespace SybeLix.Server
 								// our transaction
 								m_bProcessingClientTransaction = true;
 
+								// the ACK and the operations' answers are held until the
+								// operations are committed: a failure answers with an error alone
+								c.HoldAnswers();
+								SendAck(c);
+
 								// replay the client's queued operations
+								string strFailure = null;
 								try
 								{
 									c.CommitTransaction();
 									m_DB.CommitTransaction();
 								}
-								catch(Exception )
+								catch(Exception ex)
 								{
 									// rollback the client's changes
 									m_DB.RollbackTransaction();
+									strFailure = ex.Message;
 								}
 
 								m_bProcessingClientTransaction = false;
 
+								c.ReleaseAnswers(strFailure == null);
+								if(strFailure != null)
+								{
+									SendError(c, "The transaction was rolled back: " + strFailure);
+								}
 							}
 							else
 							{
@@ -1521,6 +1531,12 @@ namespace SybeLix.Server
 					{
 						m_DB.RollbackTransaction();
 					}
+				}
+
+				// the client is answered with the failure, unless its connection is what failed
+				if(c.Connected)
+				{
+					SendError(c, ex.Message);
 				}
 			}
 		}

@@ -2160,6 +2160,7 @@ namespace SybeLix.Client.Forms
 			m_Settings["MBFileGetLatestOverwrite"] = "";
 			m_Settings["MBFileGetVersionOverwrite"] = "";
 			m_Settings["MBFileArchive"] = "";
+			m_Settings["MBFileDelete"] = "";
 			m_Settings["MBFileRollback"] = "";
 
 			m_Settings["MBAddOOBFile"] = "";
@@ -2167,7 +2168,7 @@ namespace SybeLix.Client.Forms
 			m_Settings["MBFolderCheckOutOverwrite"] = "";
 			m_Settings["MBFolderUnCheckOutOverwrite"] = "";
 			m_Settings["MBFolderGetLatestOverwrite"] = "";
-			m_Settings["MBFileArchive"] = "";
+			m_Settings["MBFolderArchive"] = "";
 
 			m_Settings["MBProjectArchive"] = "";
 
