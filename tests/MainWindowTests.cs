@@ -457,11 +457,11 @@ namespace SYMENIA.Tests
             bool serverMenuAfterGet = true, clientMenuAfterAdd = true;
             using (var d = new Dialogs().Answer<frmReconcileProject>(f =>
             {
-                listed = ((TreeView)Field(f, "tvwLocal")).Nodes[0].GetNodeCount(true);
+                var local = (TreeView)Field(f, "tvwLocal");
+                listed = local.Nodes[0].GetNodeCount(true);
                 var server = (TreeView)Field(f, "tvwServer");
                 server.SelectedNode = server.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "b.cpp");
                 // a server file dropped on a local folder stays where it is
-                var local = (TreeView)Field(f, "tvwLocal");
                 var at = local.PointToScreen(new System.Drawing.Point(local.Nodes[0].Bounds.X + 2, local.Nodes[0].Bounds.Y + 2));
                 var file = ((SYMENIAFileTree.SYMENIAFileTreeNode)server.SelectedNode.Tag).Data;
                 f.GetType().GetMethod("tvwLocal_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -469,8 +469,7 @@ namespace SYMENIA.Tests
                 f.GetType().GetMethod("mnuGetLatest_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
                 // the list's menu follows its selection once the acted-on entry is gone
                 serverMenuAfterGet = ((MenuItem)Field(f, "mnuServer")).Enabled;
-                var mine = (TreeView)Field(f, "tvwLocal");
-                mine.SelectedNode = mine.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "new.cpp");
+                local.SelectedNode = local.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "new.cpp");
                 f.GetType().GetMethod("mnuAddFile_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
                 clientMenuAfterAdd = ((MenuItem)Field(f, "mnuClient")).Enabled;
             }, DialogResult.Cancel))
