@@ -37,9 +37,9 @@ namespace SQLiteNETUtilities
             var indexes = new List<string>();
 
             strLine = readfile.ReadLine();
-            while ((strLine != null))
+            while (strLine != null)
             {
-                // Allow end of lnie comments preceded by a single '
+                // Allow end of line comments preceded by a single '
 
                 if (strLine.IndexOf("'") != -1)
                 {
@@ -76,7 +76,7 @@ namespace SQLiteNETUtilities
                             strLine = strLine.Substring(1);
 
                             string[] pieces = strLine.Split(' ');
-                            strIndexName = pieces[0].ToString();
+                            strIndexName = pieces[0];
 
                             strIndex = "create index " + currentTable + "_" + strIndexName + " on " + currentTable + "(" + strIndexName + ")";
                             indexes.Add(strIndex);
@@ -175,8 +175,6 @@ namespace SQLiteNETUtilities
                 callingAssembly.GetName().Name + "." + strFilename));
 
             CreateTablesFromDefinition(ref db, readfile.ReadToEnd());
-            readfile.Close();
-
         }
 
         public static void CreateTablesFromDefinitionFile(ref DataBase db, string strFilename)
@@ -188,9 +186,6 @@ namespace SQLiteNETUtilities
             using var readfile = new StreamReader(strFilename);
 
             CreateTablesFromDefinition(ref db, readfile.ReadToEnd());
-
-            readfile.Close();
-
         }
     }
 
@@ -210,7 +205,7 @@ namespace SQLiteNETUtilities
             con = "Driver={Microsoft Text Driver (*.txt; *.csv)}; Dbq=" + Path.GetDirectoryName(strFilename) + "; Extensions=csv,txt ";
 
             myConnection = new OdbcConnection(con);
-            var myCommand = new OdbcDataAdapter("SELECT * FROM [" + Path.GetFileName(strFilename) + "]", myConnection);
+            var myAdapter = new OdbcDataAdapter("SELECT * FROM [" + Path.GetFileName(strFilename) + "]", myConnection);
 
             appDataSet = new DataSet();
 
@@ -218,7 +213,7 @@ namespace SQLiteNETUtilities
 
             try
             {
-                myCommand.Fill(appDataSet, Path.GetFileName(strFilename));
+                myAdapter.Fill(appDataSet, Path.GetFileName(strFilename));
 
                 foreach (dynamic row in appDataSet.Tables[Path.GetFileName(strFilename)].Rows)
                 {
@@ -267,7 +262,7 @@ namespace SQLiteNETUtilities
                 // if anything went wrong along the way, return the original state of the database and send word along the error to the calling code
                 db.ExecuteNonQuery("rollback");
                 myConnection.Dispose();
-                myCommand.Dispose();
+                myAdapter.Dispose();
                 appDataSet.Dispose();
                 throw new Exception("Error importing text file: " + ex.Message);
             }
@@ -276,7 +271,7 @@ namespace SQLiteNETUtilities
 
             db.ExecuteNonQuery("commit");
             myConnection.Dispose();
-            myCommand.Dispose();
+            myAdapter.Dispose();
             appDataSet.Dispose();
 
         }
@@ -300,8 +295,6 @@ namespace SQLiteNETUtilities
             {
                 // Given a normal text string, encode it to an internal binary format
 
-                m_Bytes = new MemoryStream();
-
                 byte[] strBytes = System.Text.Encoding.ASCII.GetBytes(val);
 
                 SetBytes(strBytes, 0, strBytes.Length);
@@ -311,8 +304,6 @@ namespace SQLiteNETUtilities
             public CString (byte[] b, int iStart, int iLen)
             {
                 // Given binary data, keep the requested range of it
-
-                m_Bytes = new MemoryStream();
 
                 SetBytes (b, iStart, iLen);
             }
@@ -361,7 +352,7 @@ namespace SQLiteNETUtilities
                 f[c] = 0;
             }
 
-            for (c = n - 1; c >= 0; c += -1)
+            for (c = n - 1; c >= 0; c--)
             {
                 f[bin[c]] += 1;
             }
@@ -384,7 +375,7 @@ namespace SQLiteNETUtilities
                 }
             }
 
-            z[0] = (byte)char2;
+            z[0] = char2;
 
 
             int j = 1;
