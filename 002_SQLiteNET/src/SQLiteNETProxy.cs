@@ -6,7 +6,7 @@ using SQLiteNET;
 /// <summary>
 /// Slot for the GCHandle that leads from the native proxy back to its DataBase.
 /// </summary>
-internal struct h
+internal struct GCHandleSlot
 {
     public int handle;
 }
@@ -18,7 +18,7 @@ internal struct h
 [StructLayout(LayoutKind.Explicit, Size = 276)]
 internal struct SQLiteNETProxy
 {
-    [FieldOffset(0)] public h target;
+    [FieldOffset(0)] public GCHandleSlot target;
     [FieldOffset(4)] public int database;
     [FieldOffset(8)] public int rowCount;
 }
@@ -46,7 +46,7 @@ internal partial class Module
     /// <summary>
     /// Builds the proxy: opens the database file and points the handle slot at the DataBase.
     /// </summary>
-    public static unsafe SQLiteNETProxy* u(SQLiteNETProxy* t, DataBase db)
+    public static unsafe SQLiteNETProxy* CreateProxy(SQLiteNETProxy* t, DataBase db)
     {
         IntPtr name = Marshal.StringToHGlobalAnsi(db.Name);
         sbyte* error = null;
@@ -70,7 +70,7 @@ internal partial class Module
     /// SQLite's printf of the format with up to fifty values; the text is freed through FreeMemory.
     /// The values are vmPrintf's HGlobal copies, made for this call alone: they are freed here.
     /// </summary>
-    public static unsafe sbyte* ah(SQLiteNETProxy* t, sbyte* format, params sbyte*[] values)
+    public static unsafe sbyte* MPrintf(SQLiteNETProxy* t, sbyte* format, params sbyte*[] values)
     {
         sbyte*[] v = new sbyte*[50];
         Array.Copy(values, v, values.Length);
@@ -88,7 +88,7 @@ internal partial class Module
     /// One row from the engine: added to the result table in DATATABLE mode, raised through
     /// CallNewRow in EVENTS mode. Values are kept as strings.
     /// </summary>
-    public static unsafe void ac(SQLiteNETProxy* t, int argc, sbyte** argv, sbyte** columnNames)
+    public static unsafe void AddRow(SQLiteNETProxy* t, int argc, sbyte** argv, sbyte** columnNames)
     {
         DataBase db = GetHandleTarget(&t->target);
         DataTable table = db.CurrentDataTableMode == DB_DATA_TABLE_MODE.DATATABLE ? db.DataTable : new DataTable();

@@ -10,10 +10,10 @@ namespace SQLiteNET {
         private DataTable m_DataTable_Results;
         private unsafe SQLiteNETProxy* m_proxy_handle;
         private DB_EVENT_MODE m_currentEventMode;
-        private DB_DATA_TABLE_MODE m_currentDatabTableMode;
+        private DB_DATA_TABLE_MODE m_currentDataTableMode;
         private static int ISScalar;
         private static object ScalarValue;
-        private DataBase.__Delegate_OnNewRow m_onNewRow;
+        private NewRowHandler m_onNewRow;
 
         /// <summary>
         /// Allocates and constructs the native proxy that does the database work, passing this
@@ -22,21 +22,19 @@ namespace SQLiteNET {
         public unsafe DataBase(string p_databaseName) {
             this.m_onNewRow = null;
             this.m_databaseName = p_databaseName;
-            SQLiteNETProxy* tmp0 = (SQLiteNETProxy*)Module.@new(276u);
-            bool creating = false;
-            SQLiteNETProxy* newtmp0;
+            SQLiteNETProxy* proxy = (SQLiteNETProxy*)Module.@new((uint)sizeof(SQLiteNETProxy));
+            bool created = false;
             try {
                 // The native block is released only if the proxy constructor throws; on success
                 // ownership passes to m_proxy_handle, and a null allocation leaves the handle
                 // null.
-                newtmp0 = (tmp0 != null) ? Module.u(tmp0, this) : null;
-                creating = true;
+                this.m_proxy_handle = (proxy != null) ? Module.CreateProxy(proxy, this) : null;
+                created = true;
             } finally {
-                if (!creating) {
-                    Module.delete((void*)tmp0);
+                if (!created) {
+                    Module.delete(proxy);
                 }
             }
-            this.m_proxy_handle = newtmp0;
         }
 
         /// <summary>
@@ -58,7 +56,7 @@ namespace SQLiteNET {
         /// </summary>
         public unsafe int Execute(string SQL_Query, DB_EVENT_MODE UseEvents, DB_DATA_TABLE_MODE BuildDataTable, int BusyDelayms, int RetryCount) {
             this.m_currentEventMode = UseEvents;
-            this.m_currentDatabTableMode = BuildDataTable;
+            this.m_currentDataTableMode = BuildDataTable;
             IntPtr sql = Marshal.StringToHGlobalAnsi(SQL_Query);
             sbyte* error = null;
             try {

@@ -19,7 +19,7 @@ using System.Runtime.CompilerServices;
    public partial class DataBase {
 
    
-      public delegate void __Delegate_OnNewRow (int RowCount, DataRow CurrentRow);
+      public delegate void NewRowHandler (int RowCount, DataRow CurrentRow);
    
    public string Name {
       get {
@@ -74,7 +74,7 @@ using System.Runtime.CompilerServices;
    
    public DB_DATA_TABLE_MODE CurrentDataTableMode {
       get {
-         return m_currentDatabTableMode;
+         return m_currentDataTableMode;
       }
        
    }
@@ -106,7 +106,7 @@ using System.Runtime.CompilerServices;
       // Rows are raised to subscribers only outside scalar mode; scalar mode swallows them.
       if (ISScalar == 0)
         {
-         raise_OnNewRow(RowCount, CurrentRow);
+         RaiseNewRow(RowCount, CurrentRow);
         } else
         {
          // In scalar mode only the first column of the first row is kept; the query is then
@@ -116,25 +116,25 @@ using System.Runtime.CompilerServices;
         }
     }
    
-   public event __Delegate_OnNewRow OnNewRow {
+   public event NewRowHandler OnNewRow {
       [MethodImpl(MethodImplOptions.Synchronized)]
       add {
          // Accessors are synchronized so concurrent subscribe and unsubscribe calls do not lose
          // handlers from the combined delegate.
-         m_onNewRow = (__Delegate_OnNewRow)Delegate.Combine(m_onNewRow, value);
+         m_onNewRow = (NewRowHandler)Delegate.Combine(m_onNewRow, value);
       }
       [MethodImpl(MethodImplOptions.Synchronized)]
       remove {
-         m_onNewRow = (__Delegate_OnNewRow)Delegate.Remove(m_onNewRow, value);
+         m_onNewRow = (NewRowHandler)Delegate.Remove(m_onNewRow, value);
       }
    }
    
-   [SpecialName, MethodImpl(MethodImplOptions.Synchronized)]
-   protected void raise_OnNewRow (int i1, DataRow i2)
+   [MethodImpl(MethodImplOptions.Synchronized)]
+   protected void RaiseNewRow (int RowCount, DataRow CurrentRow)
     {
       // Null when nobody has subscribed; raising is then a no-op.
       if (m_onNewRow != null)
-       m_onNewRow(i1, i2);
+       m_onNewRow(RowCount, CurrentRow);
     }
    }
 }

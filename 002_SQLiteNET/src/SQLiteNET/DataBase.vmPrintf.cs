@@ -8,7 +8,7 @@ namespace SQLiteNET
 	{
 		/// <summary>
 		/// Builds query text by passing the format string and each value as ANSI C strings, through
-		/// m_proxy_handle, to Module.ah, then copying the returned text into a managed string. Par
+		/// m_proxy_handle, to Module.MPrintf, then copying the returned text into a managed string. Par
 		/// may hold 0 to 50 values. With 51 or more, the method returns null before any conversion,
 		/// so that path allocates no unmanaged memory and makes no native call.
 		/// </summary>
@@ -45,13 +45,13 @@ namespace SQLiteNET
 			{
 				// No values: only the handle and the format pointer are passed. Par is an empty
 				// array here when the caller gave no arguments after the format string.
-				case 0: p = Module.ah(m_proxy_handle, q); break;
+				case 0: p = Module.MPrintf(m_proxy_handle, q); break;
 				// One value: mar1 holds Par[0] and is the only argument after q, three arguments
 				// in all.
 				case 1:
 					IntPtr mar1 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
 
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar1.ToPointer());
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar1.ToPointer());
 					break;
 				// Two values: mar_1 gets Par[1] and mar_2 gets Par[0]. The call passes mar_2 then
 				// mar_1, so for Par = { "a", "b" } the arguments after q are "a" then "b".
@@ -59,7 +59,7 @@ namespace SQLiteNET
 					IntPtr mar_1 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_2 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
 
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar_2.ToPointer(), (sbyte*)mar_1.ToPointer());
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar_2.ToPointer(), (sbyte*)mar_1.ToPointer());
 					break;
 				// Three values: mar_3 holds Par[2] and mar_5 holds Par[0]. The call lists mar_5,
 				// mar_4, mar_3, five arguments in all.
@@ -67,7 +67,7 @@ namespace SQLiteNET
 					IntPtr mar_3 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_4 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_5 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar_5.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar_5.ToPointer(),
 						(sbyte*)mar_4.ToPointer(), (sbyte*)mar_3.ToPointer());
 					break;
 				// Four values: mar_6 holds Par[3] and mar_9 holds Par[0]. The call runs from mar_9
@@ -77,7 +77,7 @@ namespace SQLiteNET
 					IntPtr mar_7 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_8 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_9 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar_9.ToPointer(),	(sbyte*)mar_8.ToPointer(), (sbyte*)mar_7.ToPointer(),(sbyte*)mar_6.ToPointer() );
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar_9.ToPointer(),	(sbyte*)mar_8.ToPointer(), (sbyte*)mar_7.ToPointer(),(sbyte*)mar_6.ToPointer() );
 					break;
 				// Five values: mar_10 holds Par[4] and mar_14 holds Par[0]. The call runs from
 				// mar_14 down to mar_10, seven arguments in all.
@@ -87,7 +87,7 @@ namespace SQLiteNET
 					IntPtr mar_12 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_13 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_14 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar_14.ToPointer(), (sbyte*)mar_13.ToPointer(), (sbyte*)mar_12.ToPointer(),(sbyte*)mar_11.ToPointer(), (sbyte*)mar_10.ToPointer() );
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar_14.ToPointer(), (sbyte*)mar_13.ToPointer(), (sbyte*)mar_12.ToPointer(),(sbyte*)mar_11.ToPointer(), (sbyte*)mar_10.ToPointer() );
 					break;
 				// Six values: mar_15 holds Par[5] and mar_20 holds Par[0]. The call lists mar_20
 				// first and mar_15 last.
@@ -98,7 +98,7 @@ namespace SQLiteNET
 					IntPtr mar_18 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_19 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_20 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar_20.ToPointer(), (sbyte*)mar_19.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar_20.ToPointer(), (sbyte*)mar_19.ToPointer(),
 						(sbyte*)mar_18.ToPointer(),(sbyte*)mar_17.ToPointer(),(sbyte*)mar_16.ToPointer(),(sbyte*)mar_15.ToPointer() );
 					break;
 				// Seven values: mar_21 holds Par[6] and mar_27 holds Par[0]. The call runs from
@@ -111,7 +111,7 @@ namespace SQLiteNET
 					IntPtr mar_25 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_26 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_27 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar_27.ToPointer(), (sbyte*)mar_26.ToPointer(), (sbyte*)mar_25.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar_27.ToPointer(), (sbyte*)mar_26.ToPointer(), (sbyte*)mar_25.ToPointer(),
 						(sbyte*)mar_24.ToPointer(), (sbyte*)mar_23.ToPointer(), (sbyte*)mar_22.ToPointer(), (sbyte*)mar_21.ToPointer());
 					break;
 				// Eight values: mar_28 holds Par[7] and mar_35 holds Par[0]. The call lists mar_35
@@ -125,7 +125,7 @@ namespace SQLiteNET
 					IntPtr mar_33 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_34 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_35 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar_35.ToPointer(), (sbyte*)mar_34.ToPointer(), (sbyte*)mar_33.ToPointer(), (sbyte*)mar_32.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar_35.ToPointer(), (sbyte*)mar_34.ToPointer(), (sbyte*)mar_33.ToPointer(), (sbyte*)mar_32.ToPointer(),
 						(sbyte*)mar_31.ToPointer(), (sbyte*)mar_30.ToPointer(), (sbyte*)mar_29.ToPointer(), (sbyte*)mar_28.ToPointer());
 					break;
 				// Nine values: mar_36 holds Par[8] and mar_44 holds Par[0]. The call runs from
@@ -140,7 +140,7 @@ namespace SQLiteNET
 					IntPtr mar_42 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_43 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_44 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar_44.ToPointer(), (sbyte*)mar_43.ToPointer(), (sbyte*)mar_42.ToPointer(), (sbyte*)mar_41.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar_44.ToPointer(), (sbyte*)mar_43.ToPointer(), (sbyte*)mar_42.ToPointer(), (sbyte*)mar_41.ToPointer(),
 						(sbyte*)mar_40.ToPointer(), (sbyte*)mar_39.ToPointer(), (sbyte*)mar_38.ToPointer(), (sbyte*)mar_37.ToPointer(), (sbyte*)mar_36.ToPointer());
 					break;
 				// Ten values: mar_45 holds Par[9] and mar_54 holds Par[0]. The call lists mar_54
@@ -156,7 +156,7 @@ namespace SQLiteNET
 					IntPtr mar_52 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_53 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_54 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q, (sbyte*)mar_54.ToPointer(), (sbyte*)mar_53.ToPointer(), (sbyte*)mar_52.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q, (sbyte*)mar_54.ToPointer(), (sbyte*)mar_53.ToPointer(), (sbyte*)mar_52.ToPointer(),
 						(sbyte*)mar_51.ToPointer(), (sbyte*)mar_50.ToPointer(), (sbyte*)mar_49.ToPointer(), (sbyte*)mar_48.ToPointer(),
 						(sbyte*)mar_47.ToPointer(), (sbyte*)mar_46.ToPointer(), (sbyte*)mar_45.ToPointer());
 					break;
@@ -174,7 +174,7 @@ namespace SQLiteNET
 					IntPtr mar_63 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_64 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_65 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_65.ToPointer(),(sbyte*)mar_64.ToPointer(),(sbyte*)mar_63.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_65.ToPointer(),(sbyte*)mar_64.ToPointer(),(sbyte*)mar_63.ToPointer(),
 						(sbyte*)mar_62.ToPointer(),(sbyte*)mar_61.ToPointer(),(sbyte*)mar_60.ToPointer(),(sbyte*)mar_59.ToPointer(),
 						(sbyte*)mar_58.ToPointer(),(sbyte*)mar_57.ToPointer(),(sbyte*)mar_56.ToPointer(),(sbyte*)mar_55.ToPointer() );
 					break;
@@ -193,7 +193,7 @@ namespace SQLiteNET
 					IntPtr mar_75 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_76 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_77 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle,q,(sbyte*)mar_77.ToPointer(),(sbyte*)mar_76.ToPointer(),(sbyte*)mar_75.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle,q,(sbyte*)mar_77.ToPointer(),(sbyte*)mar_76.ToPointer(),(sbyte*)mar_75.ToPointer(),
 						(sbyte*)mar_74.ToPointer(),(sbyte*)mar_73.ToPointer(),(sbyte*)mar_72.ToPointer(),(sbyte*)mar_71.ToPointer(),
 						(sbyte*)mar_70.ToPointer(),(sbyte*)mar_69.ToPointer(),(sbyte*)mar_68.ToPointer(),(sbyte*)mar_67.ToPointer(),
 						(sbyte*)mar_66.ToPointer() );
@@ -214,7 +214,7 @@ namespace SQLiteNET
 					IntPtr mar_88 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_89 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_90 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_90.ToPointer(),(sbyte*)mar_89.ToPointer(),(sbyte*)mar_88.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_90.ToPointer(),(sbyte*)mar_89.ToPointer(),(sbyte*)mar_88.ToPointer(),
 						(sbyte*)mar_87.ToPointer(),(sbyte*)mar_86.ToPointer(),(sbyte*)mar_85.ToPointer(),(sbyte*)mar_84.ToPointer(),
 						(sbyte*)mar_83.ToPointer(),(sbyte*)mar_82.ToPointer(),(sbyte*)mar_81.ToPointer(),(sbyte*)mar_80.ToPointer(),
 						(sbyte*)mar_79.ToPointer(),(sbyte*)mar_78.ToPointer() );
@@ -236,7 +236,7 @@ namespace SQLiteNET
 					IntPtr mar_102 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_103 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_104 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_104.ToPointer(),(sbyte*)mar_103.ToPointer(),(sbyte*)mar_102.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_104.ToPointer(),(sbyte*)mar_103.ToPointer(),(sbyte*)mar_102.ToPointer(),
 						(sbyte*)mar_101.ToPointer(),(sbyte*)mar_100.ToPointer(),(sbyte*)mar_99.ToPointer(),(sbyte*)mar_98.ToPointer(),
 						(sbyte*)mar_97.ToPointer(),(sbyte*)mar_96.ToPointer(),(sbyte*)mar_95.ToPointer(),(sbyte*)mar_94.ToPointer(),
 						(sbyte*)mar_93.ToPointer(),(sbyte*)mar_92.ToPointer(),(sbyte*)mar_91.ToPointer() );
@@ -259,7 +259,7 @@ namespace SQLiteNET
 					IntPtr mar_117 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_118 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_119 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_119.ToPointer(),(sbyte*)mar_118.ToPointer(),(sbyte*)mar_117.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_119.ToPointer(),(sbyte*)mar_118.ToPointer(),(sbyte*)mar_117.ToPointer(),
 						(sbyte*)mar_116.ToPointer(),(sbyte*)mar_115.ToPointer(),(sbyte*)mar_114.ToPointer(),(sbyte*)mar_113.ToPointer(),
 						(sbyte*)mar_112.ToPointer(),(sbyte*)mar_111.ToPointer(),(sbyte*)mar_110.ToPointer(),(sbyte*)mar_109.ToPointer(),
 						(sbyte*)mar_108.ToPointer(),(sbyte*)mar_107.ToPointer(),(sbyte*)mar_106.ToPointer(),(sbyte*)mar_105.ToPointer() );
@@ -283,7 +283,7 @@ namespace SQLiteNET
 					IntPtr mar_133 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_134 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_135 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_135.ToPointer(),(sbyte*)mar_134.ToPointer(),(sbyte*)mar_133.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_135.ToPointer(),(sbyte*)mar_134.ToPointer(),(sbyte*)mar_133.ToPointer(),
 						(sbyte*)mar_132.ToPointer(),(sbyte*)mar_131.ToPointer(),(sbyte*)mar_130.ToPointer(),(sbyte*)mar_129.ToPointer(),
 						(sbyte*)mar_128.ToPointer(),(sbyte*)mar_127.ToPointer(),(sbyte*)mar_126.ToPointer(),(sbyte*)mar_125.ToPointer(),
 						(sbyte*)mar_124.ToPointer(),(sbyte*)mar_123.ToPointer(),(sbyte*)mar_122.ToPointer(),(sbyte*)mar_121.ToPointer(),
@@ -309,7 +309,7 @@ namespace SQLiteNET
 					IntPtr mar_150 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_151 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_152 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_152.ToPointer(),(sbyte*)mar_151.ToPointer(),(sbyte*)mar_150.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_152.ToPointer(),(sbyte*)mar_151.ToPointer(),(sbyte*)mar_150.ToPointer(),
 						(sbyte*)mar_149.ToPointer(),(sbyte*)mar_148.ToPointer(),(sbyte*)mar_147.ToPointer(),(sbyte*)mar_146.ToPointer(),
 						(sbyte*)mar_145.ToPointer(),(sbyte*)mar_144.ToPointer(),(sbyte*)mar_143.ToPointer(),(sbyte*)mar_142.ToPointer(),
 						(sbyte*)mar_141.ToPointer(),(sbyte*)mar_140.ToPointer(),(sbyte*)mar_139.ToPointer(),(sbyte*)mar_138.ToPointer(),
@@ -336,7 +336,7 @@ namespace SQLiteNET
 					IntPtr mar_168 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_169 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_170 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_170.ToPointer(),(sbyte*)mar_169.ToPointer(),(sbyte*)mar_168.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_170.ToPointer(),(sbyte*)mar_169.ToPointer(),(sbyte*)mar_168.ToPointer(),
 						(sbyte*)mar_167.ToPointer(),(sbyte*)mar_166.ToPointer(),(sbyte*)mar_165.ToPointer(),(sbyte*)mar_164.ToPointer(),
 						(sbyte*)mar_163.ToPointer(),(sbyte*)mar_162.ToPointer(),(sbyte*)mar_161.ToPointer(),(sbyte*)mar_160.ToPointer(),
 						(sbyte*)mar_159.ToPointer(),(sbyte*)mar_158.ToPointer(),(sbyte*)mar_157.ToPointer(),(sbyte*)mar_156.ToPointer(),
@@ -364,7 +364,7 @@ namespace SQLiteNET
 					IntPtr mar_187 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_188 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_189 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_189.ToPointer(),(sbyte*)mar_188.ToPointer(),(sbyte*)mar_187.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_189.ToPointer(),(sbyte*)mar_188.ToPointer(),(sbyte*)mar_187.ToPointer(),
 						(sbyte*)mar_186.ToPointer(),(sbyte*)mar_185.ToPointer(),(sbyte*)mar_184.ToPointer(),(sbyte*)mar_183.ToPointer(),
 						(sbyte*)mar_182.ToPointer(),(sbyte*)mar_181.ToPointer(),(sbyte*)mar_180.ToPointer(),(sbyte*)mar_179.ToPointer(),
 						(sbyte*)mar_178.ToPointer(),(sbyte*)mar_177.ToPointer(),(sbyte*)mar_176.ToPointer(),(sbyte*)mar_175.ToPointer(),
@@ -398,7 +398,7 @@ namespace SQLiteNET
 					// The call starts with mar_209, which is Par[0]. It ends with mar_193,
 					// mar_190, mar_191, mar_192, which are Par[16], Par[17], Par[18] and Par[19].
 					// The jump in local numbers does not disturb the Par order.
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_209.ToPointer(),(sbyte*)mar_208.ToPointer(),(sbyte*)mar_207.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_209.ToPointer(),(sbyte*)mar_208.ToPointer(),(sbyte*)mar_207.ToPointer(),
 						(sbyte*)mar_206.ToPointer(),(sbyte*)mar_205.ToPointer(),(sbyte*)mar_204.ToPointer(),(sbyte*)mar_203.ToPointer(),
 						(sbyte*)mar_202.ToPointer(),(sbyte*)mar_201.ToPointer(),(sbyte*)mar_200.ToPointer(),(sbyte*)mar_199.ToPointer(),
 						(sbyte*)mar_198.ToPointer(),(sbyte*)mar_197.ToPointer(),(sbyte*)mar_196.ToPointer(),(sbyte*)mar_195.ToPointer(),
@@ -433,7 +433,7 @@ namespace SQLiteNET
 					// The call starts with mar_230, which is Par[0]. It ends with mar_213,
 					// mar_210, mar_211, mar_212, which are Par[17], Par[18], Par[19] and Par[20].
 					// An edit that sorts these by number would swap values.
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_230.ToPointer(),(sbyte*)mar_229.ToPointer(),(sbyte*)mar_228.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_230.ToPointer(),(sbyte*)mar_229.ToPointer(),(sbyte*)mar_228.ToPointer(),
 						(sbyte*)mar_227.ToPointer(),(sbyte*)mar_226.ToPointer(),(sbyte*)mar_225.ToPointer(),(sbyte*)mar_224.ToPointer(),
 						(sbyte*)mar_223.ToPointer(),(sbyte*)mar_222.ToPointer(),(sbyte*)mar_221.ToPointer(),(sbyte*)mar_220.ToPointer(),
 						(sbyte*)mar_219.ToPointer(),(sbyte*)mar_218.ToPointer(),(sbyte*)mar_217.ToPointer(),(sbyte*)mar_216.ToPointer(),
@@ -465,7 +465,7 @@ namespace SQLiteNET
 					IntPtr mar_250 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_251 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_252 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_252.ToPointer(),(sbyte*)mar_251.ToPointer(),(sbyte*)mar_250.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_252.ToPointer(),(sbyte*)mar_251.ToPointer(),(sbyte*)mar_250.ToPointer(),
 						(sbyte*)mar_249.ToPointer(),(sbyte*)mar_248.ToPointer(),(sbyte*)mar_247.ToPointer(),(sbyte*)mar_246.ToPointer(),
 						(sbyte*)mar_245.ToPointer(),(sbyte*)mar_244.ToPointer(),(sbyte*)mar_243.ToPointer(),(sbyte*)mar_242.ToPointer(),
 						(sbyte*)mar_241.ToPointer(),(sbyte*)mar_240.ToPointer(),(sbyte*)mar_239.ToPointer(),(sbyte*)mar_238.ToPointer(),
@@ -498,7 +498,7 @@ namespace SQLiteNET
 					IntPtr mar_273 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_274 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_275 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_275.ToPointer(),(sbyte*)mar_274.ToPointer(),(sbyte*)mar_273.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_275.ToPointer(),(sbyte*)mar_274.ToPointer(),(sbyte*)mar_273.ToPointer(),
 						(sbyte*)mar_272.ToPointer(),(sbyte*)mar_271.ToPointer(),(sbyte*)mar_270.ToPointer(),(sbyte*)mar_269.ToPointer(),
 						(sbyte*)mar_268.ToPointer(),(sbyte*)mar_267.ToPointer(),(sbyte*)mar_266.ToPointer(),(sbyte*)mar_265.ToPointer(),
 						(sbyte*)mar_264.ToPointer(),(sbyte*)mar_263.ToPointer(),(sbyte*)mar_262.ToPointer(),(sbyte*)mar_261.ToPointer(),
@@ -533,7 +533,7 @@ namespace SQLiteNET
 					IntPtr mar_297 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_298 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_299 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_299.ToPointer(),(sbyte*)mar_298.ToPointer(),(sbyte*)mar_297.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_299.ToPointer(),(sbyte*)mar_298.ToPointer(),(sbyte*)mar_297.ToPointer(),
 						(sbyte*)mar_296.ToPointer(),(sbyte*)mar_295.ToPointer(),(sbyte*)mar_294.ToPointer(),(sbyte*)mar_293.ToPointer(),
 						(sbyte*)mar_292.ToPointer(),(sbyte*)mar_291.ToPointer(),(sbyte*)mar_290.ToPointer(),(sbyte*)mar_289.ToPointer(),
 						(sbyte*)mar_288.ToPointer(),(sbyte*)mar_287.ToPointer(),(sbyte*)mar_286.ToPointer(),(sbyte*)mar_285.ToPointer(),
@@ -570,7 +570,7 @@ namespace SQLiteNET
 					IntPtr mar_322 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_323 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_324 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_324.ToPointer(),(sbyte*)mar_323.ToPointer(),(sbyte*)mar_322.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_324.ToPointer(),(sbyte*)mar_323.ToPointer(),(sbyte*)mar_322.ToPointer(),
 						(sbyte*)mar_321.ToPointer(),(sbyte*)mar_320.ToPointer(),(sbyte*)mar_319.ToPointer(),(sbyte*)mar_318.ToPointer(),
 						(sbyte*)mar_317.ToPointer(),(sbyte*)mar_316.ToPointer(),(sbyte*)mar_315.ToPointer(),(sbyte*)mar_314.ToPointer(),
 						(sbyte*)mar_313.ToPointer(),(sbyte*)mar_312.ToPointer(),(sbyte*)mar_311.ToPointer(),(sbyte*)mar_310.ToPointer(),
@@ -608,7 +608,7 @@ namespace SQLiteNET
 					IntPtr mar_348 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_349 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_350 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_350.ToPointer(),(sbyte*)mar_349.ToPointer(),(sbyte*)mar_348.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_350.ToPointer(),(sbyte*)mar_349.ToPointer(),(sbyte*)mar_348.ToPointer(),
 						(sbyte*)mar_347.ToPointer(),(sbyte*)mar_346.ToPointer(),(sbyte*)mar_345.ToPointer(),(sbyte*)mar_344.ToPointer(),
 						(sbyte*)mar_343.ToPointer(),(sbyte*)mar_342.ToPointer(),(sbyte*)mar_341.ToPointer(),(sbyte*)mar_340.ToPointer(),
 						(sbyte*)mar_339.ToPointer(),(sbyte*)mar_338.ToPointer(),(sbyte*)mar_337.ToPointer(),(sbyte*)mar_336.ToPointer(),
@@ -647,7 +647,7 @@ namespace SQLiteNET
 					IntPtr mar_375 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_376 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_377 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_377.ToPointer(),(sbyte*)mar_376.ToPointer(),(sbyte*)mar_375.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_377.ToPointer(),(sbyte*)mar_376.ToPointer(),(sbyte*)mar_375.ToPointer(),
 						(sbyte*)mar_374.ToPointer(),(sbyte*)mar_373.ToPointer(),(sbyte*)mar_372.ToPointer(),(sbyte*)mar_371.ToPointer(),
 						(sbyte*)mar_370.ToPointer(),(sbyte*)mar_369.ToPointer(),(sbyte*)mar_368.ToPointer(),(sbyte*)mar_367.ToPointer(),
 						(sbyte*)mar_366.ToPointer(),(sbyte*)mar_365.ToPointer(),(sbyte*)mar_364.ToPointer(),(sbyte*)mar_363.ToPointer(),
@@ -686,7 +686,7 @@ namespace SQLiteNET
 					IntPtr mar_403 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_404 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_405 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_405.ToPointer(),(sbyte*)mar_404.ToPointer(),(sbyte*)mar_403.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_405.ToPointer(),(sbyte*)mar_404.ToPointer(),(sbyte*)mar_403.ToPointer(),
 						(sbyte*)mar_402.ToPointer(),(sbyte*)mar_401.ToPointer(),(sbyte*)mar_400.ToPointer(),(sbyte*)mar_399.ToPointer(),
 						(sbyte*)mar_398.ToPointer(),(sbyte*)mar_397.ToPointer(),(sbyte*)mar_396.ToPointer(),(sbyte*)mar_395.ToPointer(),
 						(sbyte*)mar_394.ToPointer(),(sbyte*)mar_393.ToPointer(),(sbyte*)mar_392.ToPointer(),(sbyte*)mar_391.ToPointer(),
@@ -727,7 +727,7 @@ namespace SQLiteNET
 					IntPtr mar_432 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_433 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_434 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_434.ToPointer(),(sbyte*)mar_433.ToPointer(),(sbyte*)mar_432.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_434.ToPointer(),(sbyte*)mar_433.ToPointer(),(sbyte*)mar_432.ToPointer(),
 						(sbyte*)mar_431.ToPointer(),(sbyte*)mar_430.ToPointer(),(sbyte*)mar_429.ToPointer(),(sbyte*)mar_428.ToPointer(),
 						(sbyte*)mar_427.ToPointer(),(sbyte*)mar_426.ToPointer(),(sbyte*)mar_425.ToPointer(),(sbyte*)mar_424.ToPointer(),
 						(sbyte*)mar_423.ToPointer(),(sbyte*)mar_422.ToPointer(),(sbyte*)mar_421.ToPointer(),(sbyte*)mar_420.ToPointer(),
@@ -769,7 +769,7 @@ namespace SQLiteNET
 					IntPtr mar_462 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_463 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_464 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_464.ToPointer(),(sbyte*)mar_463.ToPointer(),(sbyte*)mar_462.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_464.ToPointer(),(sbyte*)mar_463.ToPointer(),(sbyte*)mar_462.ToPointer(),
 						(sbyte*)mar_461.ToPointer(),(sbyte*)mar_460.ToPointer(),(sbyte*)mar_459.ToPointer(),(sbyte*)mar_458.ToPointer(),
 						(sbyte*)mar_457.ToPointer(),(sbyte*)mar_456.ToPointer(),(sbyte*)mar_455.ToPointer(),(sbyte*)mar_454.ToPointer(),
 						(sbyte*)mar_453.ToPointer(),(sbyte*)mar_452.ToPointer(),(sbyte*)mar_451.ToPointer(),(sbyte*)mar_450.ToPointer(),
@@ -812,7 +812,7 @@ namespace SQLiteNET
 					IntPtr mar_493 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_494 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_495 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_495.ToPointer(),(sbyte*)mar_494.ToPointer(),(sbyte*)mar_493.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_495.ToPointer(),(sbyte*)mar_494.ToPointer(),(sbyte*)mar_493.ToPointer(),
 						(sbyte*)mar_492.ToPointer(),(sbyte*)mar_491.ToPointer(),(sbyte*)mar_490.ToPointer(),(sbyte*)mar_489.ToPointer(),
 						(sbyte*)mar_488.ToPointer(),(sbyte*)mar_487.ToPointer(),(sbyte*)mar_486.ToPointer(),(sbyte*)mar_485.ToPointer(),
 						(sbyte*)mar_484.ToPointer(),(sbyte*)mar_483.ToPointer(),(sbyte*)mar_482.ToPointer(),(sbyte*)mar_481.ToPointer(),
@@ -856,7 +856,7 @@ namespace SQLiteNET
 					IntPtr mar_525 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_526 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_527 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_527.ToPointer(),(sbyte*)mar_526.ToPointer(),(sbyte*)mar_525.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_527.ToPointer(),(sbyte*)mar_526.ToPointer(),(sbyte*)mar_525.ToPointer(),
 						(sbyte*)mar_524.ToPointer(),(sbyte*)mar_523.ToPointer(),(sbyte*)mar_522.ToPointer(),(sbyte*)mar_521.ToPointer(),
 						(sbyte*)mar_520.ToPointer(),(sbyte*)mar_519.ToPointer(),(sbyte*)mar_518.ToPointer(),(sbyte*)mar_517.ToPointer(),
 						(sbyte*)mar_516.ToPointer(),(sbyte*)mar_515.ToPointer(),(sbyte*)mar_514.ToPointer(),(sbyte*)mar_513.ToPointer(),
@@ -902,7 +902,7 @@ namespace SQLiteNET
 					IntPtr mar_558 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_559 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_560 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_560.ToPointer(),(sbyte*)mar_559.ToPointer(),(sbyte*)mar_558.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_560.ToPointer(),(sbyte*)mar_559.ToPointer(),(sbyte*)mar_558.ToPointer(),
 						(sbyte*)mar_557.ToPointer(),(sbyte*)mar_556.ToPointer(),(sbyte*)mar_555.ToPointer(),(sbyte*)mar_554.ToPointer(),
 						(sbyte*)mar_553.ToPointer(),(sbyte*)mar_552.ToPointer(),(sbyte*)mar_551.ToPointer(),(sbyte*)mar_550.ToPointer(),
 						(sbyte*)mar_549.ToPointer(),(sbyte*)mar_548.ToPointer(),(sbyte*)mar_547.ToPointer(),(sbyte*)mar_546.ToPointer(),
@@ -950,7 +950,7 @@ namespace SQLiteNET
 					IntPtr mar_593 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_594 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
 					
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_594.ToPointer(),(sbyte*)mar_593.ToPointer(),(sbyte*)mar_592.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_594.ToPointer(),(sbyte*)mar_593.ToPointer(),(sbyte*)mar_592.ToPointer(),
 						(sbyte*)mar_591.ToPointer(),(sbyte*)mar_590.ToPointer(),(sbyte*)mar_589.ToPointer(),(sbyte*)mar_588.ToPointer(),
 						(sbyte*)mar_587.ToPointer(),(sbyte*)mar_586.ToPointer(),(sbyte*)mar_585.ToPointer(),(sbyte*)mar_584.ToPointer(),
 						(sbyte*)mar_583.ToPointer(),(sbyte*)mar_582.ToPointer(),(sbyte*)mar_581.ToPointer(),(sbyte*)mar_580.ToPointer(),
@@ -999,7 +999,7 @@ namespace SQLiteNET
 					IntPtr mar_628 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_629 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
 					
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_629.ToPointer(),(sbyte*)mar_628.ToPointer(),(sbyte*)mar_627.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_629.ToPointer(),(sbyte*)mar_628.ToPointer(),(sbyte*)mar_627.ToPointer(),
 						(sbyte*)mar_626.ToPointer(),(sbyte*)mar_625.ToPointer(),(sbyte*)mar_624.ToPointer(),(sbyte*)mar_623.ToPointer(),
 						(sbyte*)mar_622.ToPointer(),(sbyte*)mar_621.ToPointer(),(sbyte*)mar_620.ToPointer(),(sbyte*)mar_619.ToPointer(),
 						(sbyte*)mar_618.ToPointer(),(sbyte*)mar_617.ToPointer(),(sbyte*)mar_616.ToPointer(),(sbyte*)mar_615.ToPointer(),
@@ -1049,7 +1049,7 @@ namespace SQLiteNET
 					IntPtr mar_664 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_665 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
 					
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_665.ToPointer(),(sbyte*)mar_664.ToPointer(),(sbyte*)mar_663.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_665.ToPointer(),(sbyte*)mar_664.ToPointer(),(sbyte*)mar_663.ToPointer(),
 						(sbyte*)mar_662.ToPointer(),(sbyte*)mar_661.ToPointer(),(sbyte*)mar_660.ToPointer(),(sbyte*)mar_659.ToPointer(),
 						(sbyte*)mar_658.ToPointer(),(sbyte*)mar_657.ToPointer(),(sbyte*)mar_656.ToPointer(),(sbyte*)mar_655.ToPointer(),
 						(sbyte*)mar_654.ToPointer(),(sbyte*)mar_653.ToPointer(),(sbyte*)mar_652.ToPointer(),(sbyte*)mar_651.ToPointer(),
@@ -1103,7 +1103,7 @@ namespace SQLiteNET
 					IntPtr mar_702 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
 					
 					
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_702.ToPointer(),(sbyte*)mar_701.ToPointer(),(sbyte*)mar_700.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_702.ToPointer(),(sbyte*)mar_701.ToPointer(),(sbyte*)mar_700.ToPointer(),
 						(sbyte*)mar_699.ToPointer(),(sbyte*)mar_698.ToPointer(),(sbyte*)mar_697.ToPointer(),(sbyte*)mar_696.ToPointer(),
 						(sbyte*)mar_695.ToPointer(),(sbyte*)mar_694.ToPointer(),(sbyte*)mar_693.ToPointer(),(sbyte*)mar_692.ToPointer(),
 						(sbyte*)mar_691.ToPointer(),(sbyte*)mar_690.ToPointer(),(sbyte*)mar_689.ToPointer(),(sbyte*)mar_688.ToPointer(),
@@ -1155,7 +1155,7 @@ namespace SQLiteNET
 					IntPtr mar_738 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_739 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_740 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_740.ToPointer(),(sbyte*)mar_739.ToPointer(),(sbyte*)mar_738.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_740.ToPointer(),(sbyte*)mar_739.ToPointer(),(sbyte*)mar_738.ToPointer(),
 						(sbyte*)mar_737.ToPointer(),(sbyte*)mar_736.ToPointer(),(sbyte*)mar_735.ToPointer(),(sbyte*)mar_734.ToPointer(),
 						(sbyte*)mar_733.ToPointer(),(sbyte*)mar_732.ToPointer(),(sbyte*)mar_731.ToPointer(),(sbyte*)mar_730.ToPointer(),
 						(sbyte*)mar_729.ToPointer(),(sbyte*)mar_728.ToPointer(),(sbyte*)mar_727.ToPointer(),(sbyte*)mar_726.ToPointer(),
@@ -1210,7 +1210,7 @@ namespace SQLiteNET
 					IntPtr mar_778 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_779 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
 					
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_779.ToPointer(),(sbyte*)mar_778.ToPointer(),(sbyte*)mar_777.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_779.ToPointer(),(sbyte*)mar_778.ToPointer(),(sbyte*)mar_777.ToPointer(),
 						(sbyte*)mar_776.ToPointer(),(sbyte*)mar_775.ToPointer(),(sbyte*)mar_774.ToPointer(),(sbyte*)mar_773.ToPointer(),
 						(sbyte*)mar_772.ToPointer(),(sbyte*)mar_771.ToPointer(),(sbyte*)mar_770.ToPointer(),(sbyte*)mar_769.ToPointer(),
 						(sbyte*)mar_768.ToPointer(),(sbyte*)mar_767.ToPointer(),(sbyte*)mar_766.ToPointer(),(sbyte*)mar_765.ToPointer(),
@@ -1264,7 +1264,7 @@ namespace SQLiteNET
 					IntPtr mar_817 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_818 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_819 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_819.ToPointer(),(sbyte*)mar_818.ToPointer(),(sbyte*)mar_817.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_819.ToPointer(),(sbyte*)mar_818.ToPointer(),(sbyte*)mar_817.ToPointer(),
 						(sbyte*)mar_816.ToPointer(),(sbyte*)mar_815.ToPointer(),(sbyte*)mar_814.ToPointer(),(sbyte*)mar_813.ToPointer(),
 						(sbyte*)mar_812.ToPointer(),(sbyte*)mar_811.ToPointer(),(sbyte*)mar_810.ToPointer(),(sbyte*)mar_809.ToPointer(),
 						(sbyte*)mar_808.ToPointer(),(sbyte*)mar_807.ToPointer(),(sbyte*)mar_806.ToPointer(),(sbyte*)mar_805.ToPointer(),
@@ -1320,7 +1320,7 @@ namespace SQLiteNET
 					IntPtr mar_858 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_859 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_860 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_860.ToPointer(),(sbyte*)mar_859.ToPointer(),(sbyte*)mar_858.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_860.ToPointer(),(sbyte*)mar_859.ToPointer(),(sbyte*)mar_858.ToPointer(),
 						(sbyte*)mar_857.ToPointer(),(sbyte*)mar_856.ToPointer(),(sbyte*)mar_855.ToPointer(),(sbyte*)mar_854.ToPointer(),
 						(sbyte*)mar_853.ToPointer(),(sbyte*)mar_852.ToPointer(),(sbyte*)mar_851.ToPointer(),(sbyte*)mar_850.ToPointer(),
 						(sbyte*)mar_849.ToPointer(),(sbyte*)mar_848.ToPointer(),(sbyte*)mar_847.ToPointer(),(sbyte*)mar_846.ToPointer(),
@@ -1377,7 +1377,7 @@ namespace SQLiteNET
 					IntPtr mar_900 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_901 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_902 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_902.ToPointer(),(sbyte*)mar_901.ToPointer(),(sbyte*)mar_900.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_902.ToPointer(),(sbyte*)mar_901.ToPointer(),(sbyte*)mar_900.ToPointer(),
 						(sbyte*)mar_899.ToPointer(),(sbyte*)mar_898.ToPointer(),(sbyte*)mar_897.ToPointer(),(sbyte*)mar_896.ToPointer(),
 						(sbyte*)mar_895.ToPointer(),(sbyte*)mar_894.ToPointer(),(sbyte*)mar_893.ToPointer(),(sbyte*)mar_892.ToPointer(),
 						(sbyte*)mar_891.ToPointer(),(sbyte*)mar_890.ToPointer(),(sbyte*)mar_889.ToPointer(),(sbyte*)mar_888.ToPointer(),
@@ -1435,7 +1435,7 @@ namespace SQLiteNET
 					IntPtr mar_943 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_944 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_945 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_945.ToPointer(),(sbyte*)mar_944.ToPointer(),(sbyte*)mar_943.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_945.ToPointer(),(sbyte*)mar_944.ToPointer(),(sbyte*)mar_943.ToPointer(),
 						(sbyte*)mar_942.ToPointer(),(sbyte*)mar_941.ToPointer(),(sbyte*)mar_940.ToPointer(),(sbyte*)mar_939.ToPointer(),
 						(sbyte*)mar_938.ToPointer(),(sbyte*)mar_937.ToPointer(),(sbyte*)mar_936.ToPointer(),(sbyte*)mar_935.ToPointer(),
 						(sbyte*)mar_934.ToPointer(),(sbyte*)mar_933.ToPointer(),(sbyte*)mar_932.ToPointer(),(sbyte*)mar_931.ToPointer(),
@@ -1494,7 +1494,7 @@ namespace SQLiteNET
 					IntPtr mar_987 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_988 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_989 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_989.ToPointer(),(sbyte*)mar_988.ToPointer(),(sbyte*)mar_987.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_989.ToPointer(),(sbyte*)mar_988.ToPointer(),(sbyte*)mar_987.ToPointer(),
 						(sbyte*)mar_986.ToPointer(),(sbyte*)mar_985.ToPointer(),(sbyte*)mar_984.ToPointer(),(sbyte*)mar_983.ToPointer(),
 						(sbyte*)mar_982.ToPointer(),(sbyte*)mar_981.ToPointer(),(sbyte*)mar_980.ToPointer(),(sbyte*)mar_979.ToPointer(),
 						(sbyte*)mar_978.ToPointer(),(sbyte*)mar_977.ToPointer(),(sbyte*)mar_976.ToPointer(),(sbyte*)mar_975.ToPointer(),
@@ -1555,7 +1555,7 @@ namespace SQLiteNET
 					IntPtr mar_1032 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_1033 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_1034 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_1034.ToPointer(),(sbyte*)mar_1033.ToPointer(),(sbyte*)mar_1032.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_1034.ToPointer(),(sbyte*)mar_1033.ToPointer(),(sbyte*)mar_1032.ToPointer(),
 						(sbyte*)mar_1031.ToPointer(),(sbyte*)mar_1030.ToPointer(),(sbyte*)mar_1029.ToPointer(),(sbyte*)mar_1028.ToPointer(),
 						(sbyte*)mar_1027.ToPointer(),(sbyte*)mar_1026.ToPointer(),(sbyte*)mar_1025.ToPointer(),(sbyte*)mar_1024.ToPointer(),
 						(sbyte*)mar_1023.ToPointer(),(sbyte*)mar_1022.ToPointer(),(sbyte*)mar_1021.ToPointer(),(sbyte*)mar_1020.ToPointer(),
@@ -1617,7 +1617,7 @@ namespace SQLiteNET
 					IntPtr mar_1078 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_1079 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_1080 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_1080.ToPointer(),(sbyte*)mar_1079.ToPointer(),(sbyte*)mar_1078.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_1080.ToPointer(),(sbyte*)mar_1079.ToPointer(),(sbyte*)mar_1078.ToPointer(),
 						(sbyte*)mar_1077.ToPointer(),(sbyte*)mar_1076.ToPointer(),(sbyte*)mar_1075.ToPointer(),(sbyte*)mar_1074.ToPointer(),
 						(sbyte*)mar_1073.ToPointer(),(sbyte*)mar_1072.ToPointer(),(sbyte*)mar_1071.ToPointer(),(sbyte*)mar_1070.ToPointer(),
 						(sbyte*)mar_1069.ToPointer(),(sbyte*)mar_1068.ToPointer(),(sbyte*)mar_1067.ToPointer(),(sbyte*)mar_1066.ToPointer(),
@@ -1680,7 +1680,7 @@ namespace SQLiteNET
 					IntPtr mar_1125 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_1126 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_1127 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_1127.ToPointer(),(sbyte*)mar_1126.ToPointer(),(sbyte*)mar_1125.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_1127.ToPointer(),(sbyte*)mar_1126.ToPointer(),(sbyte*)mar_1125.ToPointer(),
 						(sbyte*)mar_1124.ToPointer(),(sbyte*)mar_1123.ToPointer(),(sbyte*)mar_1122.ToPointer(),(sbyte*)mar_1121.ToPointer(),
 						(sbyte*)mar_1120.ToPointer(),(sbyte*)mar_1119.ToPointer(),(sbyte*)mar_1118.ToPointer(),(sbyte*)mar_1117.ToPointer(),
 						(sbyte*)mar_1116.ToPointer(),(sbyte*)mar_1115.ToPointer(),(sbyte*)mar_1114.ToPointer(),(sbyte*)mar_1113.ToPointer(),
@@ -1744,7 +1744,7 @@ namespace SQLiteNET
 					IntPtr mar_1173 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_1174 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_1175 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_1175.ToPointer(),(sbyte*)mar_1174.ToPointer(),(sbyte*)mar_1173.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_1175.ToPointer(),(sbyte*)mar_1174.ToPointer(),(sbyte*)mar_1173.ToPointer(),
 						(sbyte*)mar_1172.ToPointer(),(sbyte*)mar_1171.ToPointer(),(sbyte*)mar_1170.ToPointer(),(sbyte*)mar_1169.ToPointer(),
 						(sbyte*)mar_1168.ToPointer(),(sbyte*)mar_1167.ToPointer(),(sbyte*)mar_1166.ToPointer(),(sbyte*)mar_1165.ToPointer(),
 						(sbyte*)mar_1164.ToPointer(),(sbyte*)mar_1163.ToPointer(),(sbyte*)mar_1162.ToPointer(),(sbyte*)mar_1161.ToPointer(),
@@ -1811,7 +1811,7 @@ namespace SQLiteNET
 					IntPtr mar_1222 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[2]);
 					IntPtr mar_1223 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[1]);
 					IntPtr mar_1224 = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(Par[0]);
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_1224.ToPointer(),(sbyte*)mar_1223.ToPointer(),(sbyte*)mar_1222.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_1224.ToPointer(),(sbyte*)mar_1223.ToPointer(),(sbyte*)mar_1222.ToPointer(),
 						(sbyte*)mar_1221.ToPointer(),(sbyte*)mar_1220.ToPointer(),(sbyte*)mar_1219.ToPointer(),(sbyte*)mar_1218.ToPointer(),
 						(sbyte*)mar_1217.ToPointer(),(sbyte*)mar_1216.ToPointer(),(sbyte*)mar_1215.ToPointer(),(sbyte*)mar_1214.ToPointer(),
 						(sbyte*)mar_1213.ToPointer(),(sbyte*)mar_1212.ToPointer(),(sbyte*)mar_1211.ToPointer(),(sbyte*)mar_1210.ToPointer(),
@@ -1882,7 +1882,7 @@ namespace SQLiteNET
 					// This is the widest call: the handle, the format pointer and fifty value
 					// pointers, fifty-two arguments in all. It runs from mar_1274, which is
 					// Par[0], down to mar_1225, which is Par[49].
-					p = Module.ah(m_proxy_handle, q,(sbyte*)mar_1274.ToPointer(),(sbyte*)mar_1273.ToPointer(),(sbyte*)mar_1272.ToPointer(),
+					p = Module.MPrintf(m_proxy_handle, q,(sbyte*)mar_1274.ToPointer(),(sbyte*)mar_1273.ToPointer(),(sbyte*)mar_1272.ToPointer(),
 						(sbyte*)mar_1271.ToPointer(),(sbyte*)mar_1270.ToPointer(),(sbyte*)mar_1269.ToPointer(),(sbyte*)mar_1268.ToPointer(),
 						(sbyte*)mar_1267.ToPointer(),(sbyte*)mar_1266.ToPointer(),(sbyte*)mar_1265.ToPointer(),(sbyte*)mar_1264.ToPointer(),
 						(sbyte*)mar_1263.ToPointer(),(sbyte*)mar_1262.ToPointer(),(sbyte*)mar_1261.ToPointer(),(sbyte*)mar_1260.ToPointer(),
@@ -1902,14 +1902,13 @@ namespace SQLiteNET
 			// system's default ANSI code page. That is the same code page StringToHGlobalAnsi used
 			// for the inputs, so the encoding matches in both directions. sResult is a managed
 			// copy, so it does not depend on the memory behind p once this line has run.
-			string sResult = new string((sbyte*)p);
+			string sResult = new string(p);
 			
 			// p goes to Module.FreeMemory together with the same m_proxy_handle that was passed when p was
-			// produced. p is cast to void* for that call. sResult was copied out on the line above
-			// and is not affected by this call.
-			Module.FreeMemory(m_proxy_handle, (void*)p);
+			// produced. sResult was copied out on the line above and is not affected by this call.
+			Module.FreeMemory(m_proxy_handle, p);
 			
-			// The format's copy is freed here; Module.ah freed the values' copies.
+			// The format's copy is freed here; Module.MPrintf freed the values' copies.
 			System.Runtime.InteropServices.Marshal.FreeHGlobal(mar0);
 
 			// Every path that reaches here has gone through exactly one switch case. The over-50
