@@ -1,7 +1,7 @@
 /*
  * Stand-in for the SQLite 2 C library (sqlite.dll) that SQLiteNET imports.
  * SQLite 2 is not served here, so this offers the SQLite 2 calls that the
- * managed proxy (002_SQLiteNET/src/Module.cs) makes, on top of SQLite 3.
+ * managed proxy (SQLiteNET/src/Module.cs) makes, on top of SQLite 3.
  * Handles are small numbers (slot + 1) because Module keeps them as 32-bit values.
  */
 #include <stdarg.h>
