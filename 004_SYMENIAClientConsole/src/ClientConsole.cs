@@ -644,8 +644,6 @@ namespace SYMENIA_ClientConsole
 		/// </summary>
 		private static ArrayList GetFiles(string strProjectArg, string strFileArg, Client c, Settings s) 
 		{
-			string fileArg = strFileArg;
-
 			ProjectBinding pb = GetProjectBinding(strProjectArg,c,s);
 
 			if(pb == null) 
@@ -653,7 +651,7 @@ namespace SYMENIA_ClientConsole
 				return null;
 			}
 
-			string fullPath = pb.ServerPath(fileArg);
+			string fullPath = pb.ServerPath(strFileArg);
 			// Related names come from the server path of the main file, and each one is looked up
 			// on the server directly as a full path.
 			string[] relFiles = s.RelatedFiles(fullPath);
@@ -689,8 +687,6 @@ namespace SYMENIA_ClientConsole
 		/// </summary>
 		private static FileMetadata GetFile(string strProjectArg, string strFileArg, Client c, Settings s) 
 		{
-			string fileArg = strFileArg;
-
 			ProjectBinding pb = GetProjectBinding(strProjectArg,c,s);
 
 			if(pb == null) 
@@ -698,7 +694,7 @@ namespace SYMENIA_ClientConsole
 				return null;
 			}
 
-			string fullPath = pb.ServerPath(fileArg);
+			string fullPath = pb.ServerPath(strFileArg);
 
 
 			Console.WriteLine("Finding file on server: " + fullPath);
