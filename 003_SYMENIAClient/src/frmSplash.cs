@@ -20,14 +20,8 @@ namespace SYMENIA_Client
 			//
 			InitializeComponent();
 
-			// Created only to reach the assembly that defines TcpBuffer. The version shown is that
-			// assembly's, not this one's.
-			SybeLix.TcpBuffer tcp = new SybeLix.TcpBuffer(1024);
-			
-			System.Reflection.Assembly SYMENIAClient;
-			System.Version ver;
-			SYMENIAClient = System.Reflection.Assembly.GetAssembly(tcp.GetType());
-			ver = SYMENIAClient.GetName().Version;
+			// The version shown is that of the assembly that defines TcpBuffer, not this one's.
+			System.Version ver = System.Reflection.Assembly.GetAssembly(typeof(SybeLix.TcpBuffer)).GetName().Version;
 			lblVersion.Text = ver.Major + "." + ver.Minor;
 		}
 
