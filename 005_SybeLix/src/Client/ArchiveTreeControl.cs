@@ -17,7 +17,7 @@ namespace SybeLix.Client
         private System.ComponentModel.IContainer components;
         #endregion
 
-        #region Class memebers
+        #region Class members
         private ArchiveTreeControlEvent m_UngracefulDisconnectEvent;
         private ArchiveTreeControlEvent m_SelectionChangedEvent;
 

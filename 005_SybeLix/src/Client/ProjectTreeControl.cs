@@ -25,18 +25,18 @@ namespace SybeLix.Client
     /// Raised with no arguments when a server call made by the tree throws; the exception itself is
     /// swallowed.
     /// </summary>
-    private TreeControlNetworkErrorEvent ne;
+    private TreeControlNetworkErrorEvent m_NetworkErrorEvent;
     public event TreeControlNetworkErrorEvent OnNetworkError
     {
-      add { ne += value; }
-      remove { ne -= value; }
+      add { m_NetworkErrorEvent += value; }
+      remove { m_NetworkErrorEvent -= value; }
     }
 
-    private TreeControlSelectionChanged sc;
+    private TreeControlSelectionChanged m_SelectionChangedEvent;
     public event TreeControlSelectionChanged OnSelectionChange
     {
-      add { sc += value; }
-      remove { sc -= value; }
+      add { m_SelectionChangedEvent += value; }
+      remove { m_SelectionChangedEvent -= value; }
     }
 
 
@@ -224,9 +224,9 @@ namespace SybeLix.Client
       }
       catch (Exception)
       {
-        if (ne != null) 
+        if (m_NetworkErrorEvent != null) 
         {
-          ne();
+          m_NetworkErrorEvent();
         }
       }
     }
@@ -240,7 +240,7 @@ namespace SybeLix.Client
         bool bSelected = SelectedNode != null;
         Nodes.Clear();
         if (bSelected)
-          if (sc!=null) sc();
+          if (m_SelectionChangedEvent!=null) m_SelectionChangedEvent();
 
         ProjectMetadata[] ap = null;
         if (!m_Client.GetProjects(ref ap)) return;
@@ -257,9 +257,9 @@ namespace SybeLix.Client
       }
       catch (Exception)
       {
-        if (ne != null) 
+        if (m_NetworkErrorEvent != null) 
         {
-          ne();
+          m_NetworkErrorEvent();
         }
       }
     }
@@ -272,16 +272,16 @@ namespace SybeLix.Client
       }
       catch (Exception)
       {
-        if (ne != null) 
+        if (m_NetworkErrorEvent != null) 
         {
-          ne();
+          m_NetworkErrorEvent();
         }
       }
     }
 
     private void tvw_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
     {
-      if (sc != null) sc();
+      if (m_SelectionChangedEvent != null) m_SelectionChangedEvent();
     }
 
     /// <summary>
@@ -612,7 +612,7 @@ namespace SybeLix.Client
         SelectPoint(e.X, e.Y);
         if (SelectedProject == null)
         {
-          if (sc != null) sc();
+          if (m_SelectionChangedEvent != null) m_SelectionChangedEvent();
         }
       }
      	
@@ -692,9 +692,9 @@ namespace SybeLix.Client
         }
         catch (Exception)
         {
-          if (ne != null) 
+          if (m_NetworkErrorEvent != null) 
           {
-            ne();
+            m_NetworkErrorEvent();
           }
         }
       }
@@ -712,14 +712,14 @@ namespace SybeLix.Client
           }
           catch (Exception)
           {
-            if (ne != null) 
+            if (m_NetworkErrorEvent != null) 
             {
-              ne();
+              m_NetworkErrorEvent();
             }
             return;
           }
         }
-        if (sc != null) sc();
+        if (m_SelectionChangedEvent != null) m_SelectionChangedEvent();
       }
     }
     /// <summary>
