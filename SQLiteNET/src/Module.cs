@@ -23,11 +23,11 @@ internal partial class Module
     public static extern unsafe void* sqlite_open(sbyte* filename, int mode, sbyte** errmsg);
     [DllImport("libc", EntryPoint = "malloc")]
     [SuppressUnmanagedCodeSecurity]
-    private static extern unsafe void* malloc(UIntPtr p0);
-    public static unsafe void* @new(uint p0) => malloc((UIntPtr)p0);
+    private static extern unsafe void* malloc(UIntPtr size);
+    public static unsafe void* @new(uint size) => malloc((UIntPtr)size);
     [DllImport("libc", EntryPoint = "free")]
     [SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void delete(void* p0);
+    public static extern unsafe void delete(void* memory);
     public static unsafe void FreeMemory(SQLiteNETProxy* t, void* memory)
     {
         sqlite_freemem(memory);
