@@ -1707,7 +1707,7 @@ namespace SybeLix.Client.Forms
 			{
 				// Build record
 				ExternalToolsRegistry.ExternalTool t = new ExternalToolsRegistry.ExternalTool
-					( "", Application.ExecutablePath, Application.StartupPath, "Open SYMENIA client", 17 );
+					( "", Application.ExecutablePath, Application.StartupPath, "Open SYMENIA client", Constants.ToolOptionsWindowed );
 
 				// Save the tool
 				pr.ExternalTools.AddTool ( t );
@@ -1740,7 +1740,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Add file to SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -1773,7 +1773,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Add project to SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -1805,7 +1805,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Check in to SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -1837,7 +1837,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Check out from SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -1869,7 +1869,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Compare to SYMENIA version", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -1901,7 +1901,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Get latest version from SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -1933,7 +1933,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Label project in SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -1965,7 +1965,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Un-check out from SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -1997,7 +1997,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Check in all project files to SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -2029,7 +2029,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Check out project file from SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
@@ -2061,7 +2061,7 @@ namespace SybeLix.Client.Forms
 					FileUtilities.SlashEnd(Application.StartupPath) + "SYMENIA_ClientConsole.exe", 
 					Application.StartupPath, 
 					"Check in project file to SYMENIA", 
-					26
+					Constants.ToolOptionsConsole
 					);
 
 				// Save the tool
