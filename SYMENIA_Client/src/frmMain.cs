@@ -2072,8 +2072,7 @@ namespace SYMENIA_Client
 
 		private void RefreshVersions()
 		{
-			// 40 is the default page size for versions.
-			RefreshVersions(40);
+			RefreshVersions(Constants.InitialRecordLimit);
 		}
 
 		private FileMetadata m_fmLastSelected = null;
@@ -2322,7 +2321,7 @@ namespace SYMENIA_Client
 
 		private void RefreshProjectVersions()
 		{	
-			RefreshProjectVersions(40);
+			RefreshProjectVersions(Constants.InitialRecordLimit);
 		}
 
 		/// <summary>
