@@ -319,7 +319,7 @@ namespace SYMENIA_Client
 																					  this.mnuAddFile,
 																					  this.mnuDelete});
 			this.mnuClient.Text = "&Client Files";
-			this.mnuClient.Click += new System.EventHandler(this.menuItem2_Click);
+			this.mnuClient.Click += new System.EventHandler(this.mnuClient_Click);
 			// 
 			// mnuAddFile
 			// 
@@ -543,7 +543,7 @@ namespace SYMENIA_Client
 			}
 		}
 
-		private void menuItem2_Click(object sender, System.EventArgs e)
+		private void mnuClient_Click(object sender, System.EventArgs e)
 		{
 		
 		}
